@@ -1,0 +1,49 @@
+using it.dratefen.discovery.Forms;
+using it.dratefen.helpers;
+using it.dratefen.lang;
+using System;
+using System.ComponentModel;
+
+namespace it.dratefen.discovery.Classes
+{
+    public class UIWorker : HelperWorker
+    {
+        static Waiter waiter;
+
+        public UIWorker(DoWorkEventHandler DoFunction, ProgressChangedEventHandler UpdateFunction, RunWorkerCompletedEventHandler CompeteFunction, bool useUI = true) : base(DoFunction, UpdateFunction, CompeteFunction, useUI)
+        {
+        }
+
+        public override void HideWaiter()
+        {
+        }
+
+        public override void ShowWaiter()
+        {
+        }
+
+        public static void RunAsync(Action<Waiter> runner)
+        {
+            waiter = new Waiter((w) =>
+            {
+                new UIWorker((s, ev) =>
+                 {
+                     try
+                     {
+                         runner(waiter);
+                     }
+                     catch (Exception e)
+                     {
+                         ev.Result = e;
+                     }
+                 }, null, (s, ev) =>
+                {
+                    waiter.Close();
+                    if (ev.Result != null)
+                        HelperDialog.ErrorDialog(string.Format(i18n.get("ERRORE: {0}"), (ev.Result as Exception).Message), ev.Result as Exception);
+                }, false).Run();
+            });
+            waiter.ShowDialog();
+        }
+    }
+}

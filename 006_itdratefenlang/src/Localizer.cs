@@ -1,0 +1,18 @@
+namespace it.dratefen.lang
+{
+    public static class Localizer
+    {
+        public static string Translate(string value)
+        {
+            return i18n.get(value);
+        }
+        /// <summary>
+        /// If the key is unknown, the key itself becomes the format string, so its placeholders are
+        /// still filled.
+        /// </summary>
+        public static string Translate(string value, params object[] pars)
+        {
+            return string.Format(i18n.get(value), pars);
+        }
+    }
+}

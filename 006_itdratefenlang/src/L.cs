@@ -1,8 +1,8 @@
 namespace it.dratefen.lang
 {
-    public static class Localizer
+    public static class L
     {
-        public static string Translate(string value)
+        public static string T(string value)
         {
             return i18n.get(value);
         }
@@ -10,7 +10,7 @@ namespace it.dratefen.lang
         /// If the key is unknown, the key itself becomes the format string, so its placeholders are
         /// still filled.
         /// </summary>
-        public static string Translate(string value, params object[] pars)
+        public static string T(string value, params object[] pars)
         {
             return string.Format(i18n.get(value), pars);
         }

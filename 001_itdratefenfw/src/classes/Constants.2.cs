@@ -1,7 +1,0 @@
-namespace it.dratefen.fw.classes
-{
-    internal class Constants
-    {
-        public const string FW_FILE_EXT = "bin";
-    }
-}

@@ -84,7 +84,7 @@ namespace it.dratefen.sdd
             scanned = nic;
             target = new IPEndPoint(new IPAddress(ip), DevicePort);
             sinceScan.Restart();
-            Send('S', new byte[6], new byte[0]);
+            Send('S', new byte[6], new byte[0], ++seq);
         }
 
         public void AssignIP(Device device, IP_MODE mode, string ip, string nm, string gw)
@@ -133,7 +133,9 @@ namespace it.dratefen.sdd
             {
                 acked.Reset();
                 waitMac = device.HW;
-                waitSeq = Send(command, device.HW, payload);
+                // Known before sending: on a fast link the acknowledgement can come back first.
+                waitSeq = ++seq;
+                Send(command, device.HW, payload, waitSeq);
                 if (!acked.WaitOne(ACK_TIMEOUT))
                     throw new TimeoutException(string.Format("Nessuna risposta dal dispositivo {0}", device.HWString));
                 if (ackStatus != 0)
@@ -141,9 +143,8 @@ namespace it.dratefen.sdd
             }
         }
 
-        private ushort Send(char command, byte[] mac, byte[] payload)
+        private void Send(char command, byte[] mac, byte[] payload, ushort n)
         {
-            ushort n = ++seq;
             var d = new byte[HEADER + payload.Length + 2];
             d[0] = (byte)'D';
             d[1] = (byte)'D';
@@ -158,7 +159,6 @@ namespace it.dratefen.sdd
             d[d.Length - 2] = (byte)(sum >> 8);
             d[d.Length - 1] = (byte)sum;
             udp.Send(d, d.Length, target);
-            return n;
         }
 
         private static ushort Checksum(byte[] d, int len)

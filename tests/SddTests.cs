@@ -62,7 +62,11 @@ namespace it.dratefen.tests
         }
     }
 
-    public class SddTests : IClassFixture<StandIn>
+    [CollectionDefinition("stand-in")]
+    public class StandInCollection : ICollectionFixture<StandIn> { }
+
+    [Collection("stand-in")]
+    public class SddTests
     {
         readonly StandIn standIn;
         static Device Mac(int last) => new Device { HW = new byte[] { 2, 0, 0, 0, 0, (byte)last } };

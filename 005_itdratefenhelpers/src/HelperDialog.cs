@@ -119,7 +119,7 @@ namespace it.dratefen.helpers
             }
         }
 
-        public static string OpenFile(string filter, string start)
+        public static string OpenFile(string filter, string start = null)
         {
             OpenFileDialog ofd = new OpenFileDialog() { Filter = filter };
             ofd.InitialDirectory = start;

@@ -13,7 +13,8 @@ namespace it.dratefen.helpers
         Desktop,
         Documents,
         CommonDocuments,
-        PWD
+        PWD,
+        COMMONAPPDATA
     }
 
     public class HelperWorkspace
@@ -34,6 +35,8 @@ namespace it.dratefen.helpers
                     return Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
                 case WorkspaceDirectory.CommonDocuments:
                     return Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
+                case WorkspaceDirectory.COMMONAPPDATA:
+                    return Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
             }
 
             return string.Empty;

@@ -22,13 +22,18 @@ namespace it.dratefen.discovery.Classes
         FwUpdater downloader;
 
         public ScannedDevice CurrentDevice { get; set; }
-        private ProtocolId CurrentProtocol;
+        public ProtocolId CurrentProtocol { get; set; }
         public string CurrentFwName { get; set; } = string.Empty;
 
         public FwManager(ScannedDevice dev)
         {
             CurrentDevice = dev;
             CurrentProtocol = dev.WorkingFlexProtocol;
+        }
+
+        public FwManager(ScannedDevice dev, ProtocolId pid) : this(dev)
+        {
+            CurrentProtocol = pid;
         }
 
         public (string, string) GetDefaultCredentials()

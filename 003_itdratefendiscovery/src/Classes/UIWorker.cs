@@ -1,5 +1,6 @@
 using it.dratefen.discovery.Forms;
 using it.dratefen.helpers;
+using Waiter = it.dratefen.discovery.Forms.Waiter;
 using it.dratefen.lang;
 using System;
 using System.ComponentModel;

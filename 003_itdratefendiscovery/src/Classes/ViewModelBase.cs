@@ -9,7 +9,7 @@ namespace it.dratefen.discovery.Classes
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propname));
         }
-        public void RaiseEvents(string[] names)
+        public void RaiseEvents(params string[] names)
         {
             foreach (var p in names)
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(p));

@@ -11,7 +11,7 @@ using System.Windows.Shapes;
 using System.ComponentModel;
 using it.dratefen.helpers;
 using it.dratefen.discovery.Classes;
-using it.dratefen.discovery.Classes.Workspace;
+using static it.dratefen.discovery.Classes.Workspace;
 using it.dratefen.log;
 using it.dratefen.discovery.Classes.Scan;
 using System.Windows.Markup;
@@ -42,11 +42,11 @@ namespace it.dratefen.discovery.Forms
             vm.Enabled = false;
             // The manager starts on MODBUSTCP; Protocol_SelectionChanged later switches
             // CurrentProtocol to whatever the user picks.
-            fwManager = new FwManager(device, ProtocolId.MODBUSTCP);
+            fwManager = new FwManager(device, (Classes.Flex.ProtocolId)ProtocolId.MODBUSTCP);
             vm.Enabled = true;
             // First() throws if the device's working protocol is not in GatewayProtocols, so only
             // devices running a listed gateway protocol can open this dialog.
-            vm.CurrProtocol = Protocols.GatewayProtocols.Where(p => p.Id.Equals(this.device.WorkingGatewayProtocol)).First();
+            vm.CurrProtocol = Protocols.GatewayProtocols.Where(p => p.Id.Equals((ProtocolId)this.device.WorkingFlexProtocol)).First();
             ugw = new UniversalGateway(fwManager);
             ugw.WorkingProtocol = vm.CurrProtocol;
             vm.FwPath = ugw.GetMostRecentFwPath();
@@ -213,7 +213,7 @@ namespace it.dratefen.discovery.Forms
             // The download runs synchronously on the UI thread, and the controls stay disabled
             // until it returns.
             vm.Enabled = false;
-            fwManager.CurrentProtocol = ugw.WorkingProtocol.Id;
+            fwManager.CurrentProtocol = (Classes.Flex.ProtocolId)ugw.WorkingProtocol.Id;
             fwManager.DownloadLatestFirmwares();
             vm.Enabled = true;
             // The item is taken from GatewayProtocols, the ComboBox ItemsSource, so SelectedItem

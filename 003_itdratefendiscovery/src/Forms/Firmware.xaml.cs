@@ -333,7 +333,7 @@ public partial class Firmware : Window
             string fname = e.Argument as string;
 
             vm.Phase = 1;
-            Workspace.Discovery.SendFile(device, fname, FileType.Firmware, (len, count) =>
+            Workspace.Discovery.SendFile(device, fname, FileType.FIRMWARE, (len, count) =>
             {
                 double percent = Math.Round(count * 100 / len, 2);
                 double time = Math.Round((DateTime.Now - ts).TotalSeconds, 0);
@@ -341,7 +341,7 @@ public partial class Firmware : Window
             });
 
             vm.Phase = 2;
-            Workspace.Discovery.SendCommand(device, CommandType.Reboot);
+            Workspace.Discovery.SendCommand(device, CommandType.REBOOT);
 
             this.sleep(10, L.T("[2/2] Riavvio {0}% ({1}s)..."));
 

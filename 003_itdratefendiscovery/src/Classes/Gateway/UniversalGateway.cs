@@ -31,7 +31,7 @@ namespace it.dratefen.discovery.Classes.Gateway
             deviceRootName = (deviceName.Split('-')[0] + "-" + deviceName.Split('-')[1]).ToUpper();
             // Until WorkingProtocol is set, the firmware path points to the MODBUSTCP folder,
             // matching the workingProtocol default.
-            fullFwPath = fwManager.GetFwPath(ProtocolId.MODBUSTCP);
+            fullFwPath = fwManager.GetFwPath((Flex.ProtocolId)ProtocolId.MODBUSTCP);
         }
 
         public List<Protocol> InternalProtocols { get => internalProtocols; }
@@ -58,7 +58,7 @@ namespace it.dratefen.discovery.Classes.Gateway
                 }
                 // The path is recomputed on every assignment, even when the same protocol is set
                 // again.
-                fullFwPath = fwManager.GetFwPath(workingProtocol.Id);
+                fullFwPath = fwManager.GetFwPath((Flex.ProtocolId)workingProtocol.Id);
             }
         }
         public string GetWorkingProtocolFwPath

@@ -5,7 +5,6 @@
  * notifications for Ready, Running and several visibility names in one go.
  */
 using it.dratefen.lang;
-using it.dratefen.ui.mvvm;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

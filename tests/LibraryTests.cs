@@ -150,6 +150,8 @@ namespace it.dratefen.tests
             Directory.CreateDirectory(cfg);
             File.WriteAllText(Path.Combine(cfg, "a.txt"), "alfa");
             File.WriteAllText(Path.Combine(cfg, "b.bin"), "beta");
+            Directory.CreateDirectory(Path.Combine(cfg, "sub"));
+            File.WriteAllText(Path.Combine(cfg, "sub", "c.txt"), "gamma");
             string zip = Path.Combine(root, "out.zip");
             var zipper = new HelperFileZipper(zip);
             zipper.AddDir(cfg);
@@ -158,6 +160,7 @@ namespace it.dratefen.tests
             zipper.Extract(outDir);
             Assert.Equal("alfa", File.ReadAllText(Path.Combine(outDir, "cfg", "a.txt")));
             Assert.Equal("beta", File.ReadAllText(Path.Combine(outDir, "cfg", "b.bin")));
+            Assert.Equal("gamma", File.ReadAllText(Path.Combine(outDir, "cfg", "sub", "c.txt")));
 
             string one = Path.Combine(root, "y");
             Directory.CreateDirectory(Path.Combine(one, "cfg"));

@@ -81,6 +81,9 @@ namespace it.dratefen.discovery
     {
       if (delayed)
         Thread.Sleep(msec);
+      // One scan at a time: the worker is busy until the running scan completes.
+      if (this.scanner.Scan.Running)
+        return;
 
       // The list is cleared before Run so devices from the previous scan do not mix with the new
       // results.

@@ -86,12 +86,12 @@ namespace it.dratefen.helpers
             zip.Close();
         }
 
-        private void addFolderToZip(ZipFile f, string folder)
+        private void addFolderToZip(ZipFile f, string folder, string rootPath = null)
         {
-            // Entry names are taken relative to the folder's parent, so the archive keeps the
+            // Entry names are taken relative to the top folder's parent, so the archive keeps the
             // folder itself as its top level. Example: folder C:\data\cfg makes file
-            // C:\data\cfg\a.txt become "\cfg\a.txt". A drive root has no Parent and throws.
-            string rootPath = new DirectoryInfo(folder).Parent.FullName;
+            // C:\data\cfg\sub\a.txt become "\cfg\sub\a.txt". A drive root has no Parent and throws.
+            rootPath = rootPath ?? new DirectoryInfo(folder).Parent.FullName;
 
             string localFolder = folder.Substring(rootPath.Length);
 
@@ -107,7 +107,7 @@ namespace it.dratefen.helpers
 
             foreach (string subfolder in Directory.GetDirectories(folder))
             {
-                addFolderToZip(f, subfolder);
+                addFolderToZip(f, subfolder, rootPath);
             }
         }
 

@@ -83,7 +83,7 @@ namespace it.dratefen.discovery.Classes
             Logs.Info("CHECK UPDATE");
             if (_updater == null)
             {
-                _updater = new Updater("https://www.vendor.example/Software/DISCOVERY/discovery_ver.xml", "/dsc/version_dots", "/dsc/url", "discovery_setup.exe");
+                _updater = new Updater("https://www.vendor.example/Software/DISCOVERY/discovery_ver.xml", "/dsc/version_dots", "/dsc/url", "discovery_setup.exe", false);
                 _updater.OnUpdateAvailable += OnUpdateAvailableHandler;
                 _updater.OnUpdateDownloaded += OnUpdateDownloaded;
             }

@@ -78,6 +78,7 @@ namespace it.dratefen.tests
             Assert.Equal((short)-2, HelperBit.RegToShort(new byte[] { 0xFF, 0xFE }));
             Assert.Equal((ushort)0x0102, HelperBit.RegToUShort(new byte[] { 0x02, 0x01 }, true));
             Assert.Equal(0x0102030405060708L, HelperBit.RegToLong(new byte[] { 8, 7, 6, 5, 4, 3, 2, 1 }, true));
+            Assert.Equal(0x0102030405060708L, HelperBit.RegToLong(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }));
             Assert.Equal(0x00010002, HelperBit.RegToLong(Regs(1, 2)));
             Assert.Equal(new ushort[] { 0x0000, 0x3F80 }, HelperBit.FloatToUShortArray(1.0f));
             Assert.Equal(new ushort[] { 0x5678, 0x1234 }, HelperBit.EpochToUshort(0x12345678, true));
@@ -202,8 +203,9 @@ namespace it.dratefen.tests
                     (s, e) => progress.Add(e.ProgressPercentage),
                     (s, e) => result = e.Result);
                 w.Run(21);
+                w.Run(5);
             });
-            Assert.Equal(42, result);
+            Assert.Equal(10, result);
             Assert.Contains(50, progress);
         }
     }

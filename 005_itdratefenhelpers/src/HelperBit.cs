@@ -124,7 +124,7 @@ namespace it.dratefen.helpers
             }
             else
             {
-                right = (regs[0] | (regs[1] << 8) | regs[2] << 16 | regs[3] << 24);
+                right = (regs[3] | regs[2] << 8 | regs[1] << 16 | regs[0] << 24);
                 left = (regs[7] | regs[6] << 8 | regs[5] << 16 | regs[4] << 24);
             }
             // The uint casts stop the sign bit of left from spreading over the upper 32 bits when

@@ -102,7 +102,7 @@ namespace it.dratefen.helpers
             Guid guid = new Guid(GUID_DEVINTERFACE_COMPORT);
             // DIGCF_PRESENT limits the set to devices attached right now.
             IntPtr hDeviceInfoSet = SetupDiGetClassDevs(ref guid, 0, IntPtr.Zero, DIGCF_PRESENT | DIGCF_DEVICEINTERFACE);
-            if (hDeviceInfoSet == IntPtr.Zero)
+            if (hDeviceInfoSet == IntPtr.Zero || hDeviceInfoSet == new IntPtr(-1))
                 throw new Exception("Failed to get device information set for the COM ports");
             try
             {

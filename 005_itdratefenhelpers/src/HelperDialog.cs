@@ -66,7 +66,7 @@ namespace it.dratefen.helpers
             string promptValue = text;
             // With ControlBox off there is no close button, so Ok or Cancel is the way out.
             // CancelButton is unset, so Esc does not cancel.
-            Form prompt = new Form()
+            using Form prompt = new Form()
             {
                 FormBorderStyle = FormBorderStyle.FixedDialog,
                 ControlBox = false,

@@ -80,10 +80,16 @@ namespace it.dratefen.helpers
         public void AddDir(string directory)
         {
             ZipFile zip = ZipFile.Create(_FileName);
-            zip.BeginUpdate();
-            addFolderToZip(zip, directory);
-            zip.CommitUpdate();
-            zip.Close();
+            try
+            {
+                zip.BeginUpdate();
+                addFolderToZip(zip, directory);
+                zip.CommitUpdate();
+            }
+            finally
+            {
+                zip.Close();
+            }
         }
 
         private void addFolderToZip(ZipFile f, string folder, string rootPath = null)

@@ -50,8 +50,9 @@ namespace it.dratefen.helpers
         }
 
         /// <summary>
-        /// Returns the local interface whose address equals the hop-1 reply, or null if none
-        /// matches. host must be an IP literal, or Tracert throws.
+        /// Returns the local interface whose subnet holds the hop-1 reply (the gateway, or host
+        /// itself on the same link), or null if none matches. host must be an IP literal, or
+        /// Tracert throws.
         /// </summary>
         public static IPAddr ExitIP(String host)
         {
@@ -63,7 +64,7 @@ namespace it.dratefen.helpers
                 }
             foreach (var obj in NetworkInterfacesIpList())
             {
-                if (obj.IP == ip)
+                if (ip != "N/A" && CheckSameNetwork(obj.IP, obj.Netmask, ip))
                 {
                     return obj;
                 }
@@ -193,7 +194,7 @@ namespace it.dratefen.helpers
             if (timeout < 1)
                 throw new ArgumentException("Timeout value must be higher than 0.");
 
-            Ping pinger = new Ping();
+            using Ping pinger = new Ping();
             // TTL starts at 1 and goes up each round, so each router on the path answers
             // TtlExpired with its own address. timeout is in milliseconds.
             PingOptions pingerOptions = new PingOptions(1, true);

@@ -73,6 +73,7 @@ namespace it.dratefen.helpers
 
                 if (!reg.IsMatch(lat) || !reg.IsMatch(lng)) return false;
                 // Latitude is kept within -90..90 and longitude within -180..180, ends included.
+                if (double.IsNaN(lat_d) || double.IsNaN(lng_d)) return false;
                 if (lat_d < -90 || lat_d > 90) return false;
                 if (lng_d < -180 || lng_d > 180) return false;
                 return true;
@@ -116,11 +117,11 @@ namespace it.dratefen.helpers
 
         /// <summary>
         /// Returns the description and mask of the first up adapter with an IPv4 address on the
-        /// device's subnet, or null when none matches or the input is empty.
+        /// device's subnet, or null when none matches or the input is empty or no IP address.
         /// </summary>
         public static string ISCompatibleIP(string device_ip)
         {
-            if (device_ip != "" && device_ip != null)
+            if (device_ip != "" && device_ip != null && IPAddress.TryParse(device_ip, out _))
             {
                 System.Net.NetworkInformation.NetworkInterface[] adapters = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces();
                 foreach (System.Net.NetworkInformation.NetworkInterface adapter in adapters)

@@ -77,9 +77,8 @@ namespace it.dratefen.helpers
             if (_useui)
             { 
                 _waiter.Close();
-                // The dialog is dropped after the first run, so a second Run with the UI enabled
-                // has no dialog to show.
-                _waiter = null;
+                // A fresh dialog is ready for the next Run.
+                _waiter = new Waiter(WaiterMode.Undefined);
             }
             else
             {

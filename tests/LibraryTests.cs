@@ -22,6 +22,7 @@ namespace it.dratefen.tests
             string dir = Support.TempDir();
             Logs.Setup(new FileDriver(dir));
             Logs.Info("avvio {0}", "ok");
+            Logs.Info("config {\"lang\":\"it\"}");
             Logs.Debug("nascosto {0}", 1);
             Logs.DebugMode = true;
             Logs.Debug("visibile {0}", 2);
@@ -31,6 +32,7 @@ namespace it.dratefen.tests
             string text = File.ReadAllText(file);
             Assert.Contains("[INFO - ", text);
             Assert.Contains("avvio ok", text);
+            Assert.Contains("config {\"lang\":\"it\"}", text);
             Assert.DoesNotContain("nascosto", text);
             Assert.Contains("[DEBUG - ", text);
             Assert.Contains("visibile 2", text);

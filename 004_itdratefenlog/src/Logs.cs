@@ -88,9 +88,9 @@ namespace it.dratefen.log
     #region simple level based
     public static void Debug(string message, object arg = null)
     {
-      // A single argument is wrapped in an array even when null, so the message still goes through
-      // string.Format.
-      Write(LogLevel.Debug, message, new[] { arg });
+      // Without an argument the message is written as it is, so literal braces in it need no
+      // doubling.
+      Write(LogLevel.Debug, message, arg == null ? null : new[] { arg });
     }
 
 	public static void Debug( string message, params object[] args)
@@ -105,7 +105,7 @@ namespace it.dratefen.log
 
     public static void Warning(string message, object arg = null)
     {
-      Write(LogLevel.Warning, message, new[] { arg });
+      Write(LogLevel.Warning, message, arg == null ? null : new[] { arg });
     }
 
     public static void Notice(string message, params object[] args)
@@ -115,7 +115,7 @@ namespace it.dratefen.log
 
     public static void Notice(string message, object arg = null)
     {
-      Write(LogLevel.Notice, message, new[] { arg });
+      Write(LogLevel.Notice, message, arg == null ? null : new[] { arg });
     }
 
     public static void Info(string message, params object[] args)
@@ -125,7 +125,7 @@ namespace it.dratefen.log
 
     public static void Info(string message, object arg = null)
     {
-      Write(LogLevel.Info, message, new[] { arg });
+      Write(LogLevel.Info, message, arg == null ? null : new[] { arg });
     }
 
     public static void Error(string message, params object[] args)
@@ -135,7 +135,7 @@ namespace it.dratefen.log
 
     public static void Error(string message, object arg = null)
     {
-      Write(LogLevel.Error, message, new[] { arg });
+      Write(LogLevel.Error, message, arg == null ? null : new[] { arg });
     }
 
     /// <summary>

@@ -33,7 +33,8 @@ namespace it.dratefen.lang
         }
         public static void Init(string filename)
         {
-            Deserialize(new StreamReader(filename));
+            using (var reader = new StreamReader(filename))
+                Deserialize(reader);
         }
         public static void Init(Assembly assembly, string filename)
         {
@@ -44,7 +45,8 @@ namespace it.dratefen.lang
             System.IO.Stream stream = assembly.GetManifestResourceStream(name);
             try
             {
-                Deserialize(new StreamReader(stream));
+                using (var reader = new StreamReader(stream))
+                    Deserialize(reader);
             }
             catch(Exception e)
             {

@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Threading;
+using System.Xml.Linq;
 using Xunit;
 
 namespace it.dratefen.tests
@@ -127,13 +128,25 @@ namespace it.dratefen.tests
             Assert.True(WorkspaceBase.ReadBool("Attivo"));
             Assert.Equal(5, WorkspaceBase.ReadInt("Nome", 5));
             Assert.Null(WorkspaceBase.Read("Manca"));
+            Assert.Equal(7, WorkspaceBase.ReadInt("Manca", 7));
+            Assert.Equal(1.5, WorkspaceBase.ReadDouble("Manca", 1.5));
+            Assert.True(WorkspaceBase.ReadBool("Manca", true));
+            Assert.True((DateTime.Now - WorkspaceBase.ReadDateTime("Manca")).TotalMinutes < 1);
 
+            Thread.CurrentThread.CurrentCulture = WorkspaceBase.ItaCulture;
+            WorkspaceBase.Store("Passo", 2.5);
             WorkspaceBase.SwitchENG();
             WorkspaceBase.SetCurlture();
+            Assert.Equal(2.5, WorkspaceBase.ReadDouble("Passo"));
             Assert.True(WorkspaceBase.IsEnglish);
             Assert.Equal("en", Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName);
             WorkspaceBase.SwitchITA();
-            WorkspaceBase.Configure(WorkspaceDirectory.Custom, dir, "Discovery", 3, "ws.xml");
+            string date = XDocument.Load(Path.Combine(dir, "ws.xml")).Root.Attribute("Date").Value;
+            WorkspaceBase.Configure(WorkspaceDirectory.Custom, dir, "Discovery", 4, "ws.xml");
+            WorkspaceBase.Write();
+            var root = XDocument.Load(Path.Combine(dir, "ws.xml")).Root;
+            Assert.Equal("3", root.Attribute("Version").Value);
+            Assert.Equal(date, root.Attribute("Date").Value);
             WorkspaceBase.SetCurlture();
             Assert.False(WorkspaceBase.IsEnglish);
             Assert.Equal("it", Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName);

@@ -62,7 +62,7 @@ namespace it.dratefen.ui
         /// <summary>
         /// Culture Instance - English
         /// </summary>
-        public static CultureInfo EngCulture => CultureInfo.CreateSpecificCulture(eng);
+        public static CultureInfo EngCulture => CultureInfo.CreateSpecificCulture(eng_code);
 
         /// <summary>
         /// Culture Instance - Italian
@@ -122,7 +122,7 @@ namespace it.dratefen.ui
         }
 
         /// <summary>
-        /// Carica attributo da nodo XML con default
+        /// Carica attributo da nodo XML con default, convertito nel tipo del default
         /// </summary>
         /// <param name="Attr">Nodo padre</param>
         /// <param name="Name">Attributo</param>
@@ -130,7 +130,7 @@ namespace it.dratefen.ui
         /// <returns></returns>
         private static object LoadAttribute(XmlNode Attr, string Name, object Default)
         {
-            try { return Attr[Name].Value; }
+            try { return Convert.ChangeType(Attr.Attributes[Name].Value, Default.GetType(), CultureInfo.InvariantCulture); }
             catch { return Default; }
         }
 
@@ -153,7 +153,7 @@ namespace it.dratefen.ui
             XmlAttribute verAttr = doc.CreateAttribute("Version");
             XmlAttribute dateAttr = doc.CreateAttribute("Date");
             verAttr.Value = Convert.ToString(_version);
-            dateAttr.Value = Convert.ToString(_date);
+            dateAttr.Value = Convert.ToString(_date, CultureInfo.InvariantCulture);
             root.Attributes.Append(verAttr);
             root.Attributes.Append(dateAttr);
             doc.AppendChild(root);
@@ -189,7 +189,7 @@ namespace it.dratefen.ui
         {
             get
             {
-                var ver = Assembly.GetExecutingAssembly().GetName().Version;
+                var ver = Assembly.GetEntryAssembly().GetName().Version;
                 return string.Format("{0}.{1}.{2}.{3}", ver.Major, ver.Minor, ver.Build, ver.Revision);
             }
         }
@@ -264,7 +264,7 @@ namespace it.dratefen.ui
         /// <param name="write">Indica di scrivere nel file</param>
         public static void Store(string Key, double Value, bool write = false)
         {
-            Store(Key, Convert.ToString(Value), write);
+            Store(Key, Convert.ToString(Value, CultureInfo.InvariantCulture), write);
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace it.dratefen.ui
         /// <param name="write">Indica di scrivere nel file</param>
         public static void Store(string Key, DateTime Value, bool write = false)
         {
-            Store(Key, Convert.ToString(Value), write);
+            Store(Key, Convert.ToString(Value, CultureInfo.InvariantCulture), write);
         }
 
         /// <summary>
@@ -297,7 +297,7 @@ namespace it.dratefen.ui
         /// <returns></returns>
         public static int ReadInt(string Key, int Default = 0)
         {
-            try { return Convert.ToInt32(Read(Key)); }
+            try { return Read(Key) == null ? Default : Convert.ToInt32(Read(Key)); }
             catch { return Default; }
         }
 
@@ -309,7 +309,7 @@ namespace it.dratefen.ui
         /// <returns></returns>
         public static double ReadDouble(string Key, double Default = 0)
         {
-            try { return Convert.ToDouble(Read(Key)); }
+            try { return Read(Key) == null ? Default : Convert.ToDouble(Read(Key), CultureInfo.InvariantCulture); }
             catch { return Default; }
         }
 
@@ -321,7 +321,7 @@ namespace it.dratefen.ui
         /// <returns></returns>
         public static bool ReadBool(string Key, bool Default = false)
         {
-            try { return Convert.ToBoolean(Read(Key)); }
+            try { return Read(Key) == null ? Default : Convert.ToBoolean(Read(Key)); }
             catch { return Default; }
         }
 
@@ -332,7 +332,7 @@ namespace it.dratefen.ui
         /// <returns></returns>
         public static DateTime ReadDateTime(string Key)
         {
-            try { return Convert.ToDateTime(Read(Key)); }
+            try { return Read(Key) == null ? DateTime.Now : Convert.ToDateTime(Read(Key), CultureInfo.InvariantCulture); }
             catch { return DateTime.Now; }
         }
 

@@ -27,9 +27,9 @@ namespace it.dratefen.fw.updater
         {
             if(fileNameOnly)
             {
-                return Path.GetFileNameWithoutExtension(Path.GetTempFileName()) + ".bin";
+                return Path.GetFileNameWithoutExtension(Path.GetRandomFileName()) + ".bin";
             }
-            return Path.GetTempFileName() + ".bin";
+            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + ".bin";
         }
 
         public void Download(string url, string destination, OnFwUpdateDownloadCompleteHandler handler)
@@ -97,6 +97,12 @@ namespace it.dratefen.fw.updater
 
         void Completed(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                // A failed or cancelled download is reported with its cause, and nothing is unzipped.
+                worker_RunWorkerCompleted(this, new RunWorkerCompletedEventArgs(e.Error, null, false));
+                return;
+            }
             progress.Update(100, "UNZIP...");
 
             FwUpdateWorker worker = new FwUpdateWorker(worker_DoWork, null, worker_RunWorkerCompleted, false);

@@ -51,7 +51,7 @@ namespace it.dratefen.ui.updater
             {
                 Error = false;
                 string xmlStr = webClient.DownloadString(url);
-                XmlTextReader xmlReader = new XmlTextReader(url);
+                using XmlTextReader xmlReader = new XmlTextReader(url);
                 xmlReader.DtdProcessing = DtdProcessing.Prohibit;
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.Load(xmlReader);
@@ -99,13 +99,15 @@ namespace it.dratefen.ui.updater
 
         public static string getTempFileName()
         {
-            return Path.GetTempFileName() + ".exe";
+            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + ".exe";
         }
 
         public void Download(string url, OnUpdateDownloadCompleteHandler handler)
         {
             temp = getTempFileName();
             downloaded = handler;
+            webClient.DownloadFileCompleted -= Completed;
+            webClient.DownloadProgressChanged -= ProgressChanged;
             webClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(Completed);
             webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
             webClient.DownloadFileAsync(new Uri(url), temp);
@@ -131,6 +133,12 @@ namespace it.dratefen.ui.updater
 
         private void Completed(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                // A failed or cancelled download is reported with its cause, and nothing is unzipped.
+                worker_RunWorkerCompleted(this, new RunWorkerCompletedEventArgs(e.Error, null, false));
+                return;
+            }
             progress.Update(100, "UNZIP...");
             UpdateWorker worker = new UpdateWorker(worker_DoWork, null, worker_RunWorkerCompleted, false);
             worker.Run(null);
@@ -142,6 +150,7 @@ namespace it.dratefen.ui.updater
             {
                 helpers.HelperFileZipper zipper = new helpers.HelperFileZipper(temp);
                 exe = zipper.UnzipFile(Path.GetTempPath(), ".exe");
+                File.Delete(temp);
             }
             catch (Exception ex)
             {

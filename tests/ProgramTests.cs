@@ -48,6 +48,9 @@ namespace it.dratefen.tests
             Assert.Equal("Z-KEY-P-[PFN]", Capabilities.GetButtonVisibility(Dev("Z-KEY P [PFN] HW", 1, 1)).ID);
             Assert.False(Capabilities.GetButtonVisibility(Dev("Z-KEY-P-[PFN]", 1, 1)).VisibleFW);
             Assert.True(Capabilities.GetButtonVisibility(Dev("Z-KEY-P", 1, 1)).VisibleFW);
+            Assert.Equal("Z-KEY-2ETH-E", Capabilities.Find(Dev("Z-KEY-2ETH-E", 1, 202)).ID);
+            Assert.Equal("R203-1-H-P", Capabilities.Find(Dev("R203-1-H-P HW D", 1988, 1)).ID);
+            Assert.Equal("Z-KEY-P", Capabilities.RemoveSuffixes("Z-KEY-P-X", new[] { "X", "P" }, true));
         }
 
         [Fact]

@@ -39,7 +39,7 @@ namespace it.dratefen.discovery.Classes {
 
             // Must normalise exactly as Find does. Otherwise a device could get buttons that
             // disagree with its capability.
-            string cleanStr = RemoveSuffix(CleanMachineIdItem(item.MachineID.Trim()), "HW*", true);
+            string cleanStr = RemoveSuffix(CleanMachineIdItem(item.MachineID.Trim()), Constants.HWVER_SUFFIX, true);
 
             var bv = new ButtonVisibility { ID = cleanStr };
 
@@ -76,7 +76,7 @@ namespace it.dratefen.discovery.Classes {
 
             // Example: "R203 2 HW D" becomes "R203-2-HW-D-" after CleanMachineIdItem. RemoveSuffix
             // then gives "R203-2-D".
-            string cleanStr = RemoveSuffix(CleanMachineIdItem(item.MachineID.Trim()), "HW*", true);
+            string cleanStr = RemoveSuffix(CleanMachineIdItem(item.MachineID.Trim()), Constants.HWVER_SUFFIX, true);
 
             // If no entry matches, this object is returned as it is: the ID is the cleaned device
             // name and every other member keeps its default.
@@ -153,9 +153,8 @@ namespace it.dratefen.discovery.Classes {
             while (e.MoveNext()) {
                 var tok = e.Current.ToString().Trim();
                 if (tok.Length > 0) {
-                    // Regex mode counts any match anywhere in the token. With "HW*", 'H' followed
-                    // by zero or more 'W', any token containing an 'H' is dropped. For example,
-                    // "R203-1-H" becomes "R203-1" and "2ETH" is dropped as well.
+                    // Regex mode counts any match anywhere in the token. With "^HW" only a token
+                    // that begins with HW is dropped, so "R203-1-H" and "2ETH" stay.
                     if ((isRegexp == false && tok != suffix) || (isRegexp == true && Regex.Matches(tok, suffix).Count == 0))
                         s.Append("-").Append(tok);
                 }
@@ -171,7 +170,7 @@ namespace it.dratefen.discovery.Classes {
             string rit = source;
             foreach (var item in suffixes) {
                 var ert = RemoveSuffix(rit, item.ToString(), false);
-                if (breakAtFirstOne && (ert != rit)) break;
+                if (breakAtFirstOne && (ert != rit)) return ert;
                 rit = ert;
             }
             return rit;
@@ -346,8 +345,8 @@ namespace it.dratefen.discovery.Classes {
 
             // R204
             List.Add(new Capability { ID = "R203/R204-2", Family = "R204", Type = CapabilityType.ENERGYMETER, HasDhcp = true, HasWebServer = true, HasAssignIP = true, MinVersion = 100, WebServerPort = 80, IsMqx = true, AssignIpTimeout = 5000, FirmwareUpdate = true, WorkingFlexProtocol = Classes.Flex.ProtocolId.MODBUSTCP, IsFlex = true, checkFlexCompatibility = new System.Func<Classes.Flex.ProtocolId, int, int, bool>(CheckR203FlexCompliance), FwUpdFuncName = "update_fw.cgi", checkTokenAuthCompatibility = new System.Func<Classes.Flex.ProtocolId, int, int, bool>(CheckR203TokenAuthCompliance) });
-            // Cleaned device names lose any token containing 'H', so "HW" never survives into the
-            // compared string. This ID can still act as a prefix only through the table side.
+            // Cleaned device names lose any token beginning with HW, so "HW" never survives into
+            // the compared string. This ID can still act as a prefix only through the table side.
             List.Add(new Capability { ID = "R203/R204-2-HW-D", Family = "R204", Type = CapabilityType.ENERGYMETER, HasDhcp = true, HasWebServer = true, HasAssignIP = true, MinVersion = 100, WebServerPort = 80, IsMqx = true, AssignIpTimeout = 5000, FirmwareUpdate = true, WorkingFlexProtocol = Classes.Flex.ProtocolId.MODBUSTCP, IsFlex = true, checkFlexCompatibility = new System.Func<Classes.Flex.ProtocolId, int, int, bool>(CheckR203FlexCompliance), FwUpdFuncName = "update_fw.cgi", checkTokenAuthCompatibility = new System.Func<Classes.Flex.ProtocolId, int, int, bool>(CheckR203TokenAuthCompliance) });
             List.Add(new Capability { ID = "R203/R204-2-L", Family = "R204", Type = CapabilityType.ENERGYMETER, HasDhcp = true, HasWebServer = true, HasAssignIP = true, MinVersion = 100, WebServerPort = 80, IsMqx = true, AssignIpTimeout = 5000, FirmwareUpdate = true, WorkingFlexProtocol = Classes.Flex.ProtocolId.MODBUSTCP, IsFlex = true, checkFlexCompatibility = new System.Func<Classes.Flex.ProtocolId, int, int, bool>(CheckR203FlexCompliance), FwUpdFuncName = "update_fw.cgi", checkTokenAuthCompatibility = new System.Func<Classes.Flex.ProtocolId, int, int, bool>(CheckR203TokenAuthCompliance) });
             List.Add(new Capability { ID = "R203/R204-2-P", Family = "R204", Type = CapabilityType.ENERGYMETER, HasDhcp = true, HasWebServer = true, HasAssignIP = true, MinVersion = 100, WebServerPort = 80, IsMqx = true, AssignIpTimeout = 5000, FirmwareUpdate = true, WorkingFlexProtocol = Classes.Flex.ProtocolId.PROFINETIO, IsFlex = true, checkFlexCompatibility = new System.Func<Classes.Flex.ProtocolId, int, int, bool>(CheckR203FlexCompliance), FwUpdFuncName = "update_fw.cgi", checkTokenAuthCompatibility = new System.Func<Classes.Flex.ProtocolId, int, int, bool>(CheckR203TokenAuthCompliance) });

@@ -1,7 +1,8 @@
 /*
  * Maps the model code a discovered Device reports to a table entry describing what that model
  * supports, and to the set of action buttons to show for it. Both lookups first normalize the raw
- * MachineID in two steps, CleanMachineIdItem and then RemoveSuffix with the "HW*" pattern. Each
+ * MachineID in two steps, CleanMachineIdItem and then RemoveSuffix with the "^HW" pattern, which
+ * drops the parts that begin with HW (the hardware revision) and keeps "2ETH" or "H". Each
  * then scans a static list in order, and every entry whose ID is a case-insensitive prefix of the
  * normalized code overwrites the result, so the last matching entry wins. Find also calls
  * per-entry firmware checks (CheckKeyFlexCompliance, CheckR203FlexCompliance,
@@ -39,7 +40,7 @@ namespace it.dratefen.discovery.Classes {
             Logs.Debug("Find right button visibility for device original FW name: " + item.MachineID.Trim());
 
             // Rimuove eventuali suffissi dovuti a problemi nel fw
-            string id = RemoveSuffix(CleanMachineIdItem(item.MachineID.Trim()), "HW*", true);
+            string id = RemoveSuffix(CleanMachineIdItem(item.MachineID.Trim()), Constants.HWVER_SUFFIX, true);
 
             // ID holds the normalized code, not the raw MachineID. For example "Z-KEY  P  [PFN]"
             // (with double spaces) becomes "Z-KEY-P-[PFN]-" after CleanMachineIdItem, and then
@@ -88,7 +89,7 @@ namespace it.dratefen.discovery.Classes {
             Logs.Debug("Find right capability for device original FW name: " + item.MachineID.Trim());
 
             // Rimuove eventuali suffissi dovuti a problemi nel fw
-            string id = RemoveSuffix(CleanMachineIdItem(item.MachineID.Trim()), "HW*", true);
+            string id = RemoveSuffix(CleanMachineIdItem(item.MachineID.Trim()), Constants.HWVER_SUFFIX, true);
 
             // The starting values cover the no-match case: ID is the normalized code, and the two
             // flags come from the static defaults, both false. When any entry matches, ID is
@@ -280,7 +281,7 @@ namespace it.dratefen.discovery.Classes {
                 // Calling ToString on a string returns the same text; a null element in suffixes
                 // throws here.
                 string res = RemoveSuffix(result, suffix.ToString(), false);
-                if (breakAtFirstOne && res != result) break;
+                if (breakAtFirstOne && res != result) return res;
                 // Each pass also rewrites spaces and repeated dashes as single dashes through
                 // RemoveSuffix, even when no component equals the suffix, so "A B" comes back as
                 // "A-B".

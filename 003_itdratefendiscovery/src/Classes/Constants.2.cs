@@ -3,7 +3,7 @@ namespace it.dratefen.discovery.Classes
     class Constants
     {
         public const string FWVER_PREFIX = "SW";
-        public const string HWVER_SUFFIX = "HW*";
+        public const string HWVER_SUFFIX = "^HW";
 
         public const string MODBUS_SUFFIX = "0";
         public const string PROFINET_SUFFIX = "P";

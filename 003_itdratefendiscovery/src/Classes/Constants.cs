@@ -8,7 +8,7 @@ namespace it.dratefen.discovery.Classes
         public const String FWVER_PREFIX = "SW";
 
         // New flex code extraction
-        public const String HWVER_SUFFIX = @"HW*";
+        public const String HWVER_SUFFIX = @"^HW";
         public const String MODBUS_SUFFIX = @"0";
         public const String PROFINET_SUFFIX = @"P";
         public const String ETHERNETIP_SUFFIX = @"E";

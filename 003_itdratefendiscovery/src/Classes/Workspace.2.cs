@@ -52,12 +52,16 @@ namespace it.dratefen.discovery.Classes
                     string separator = "-";
                     string zipName = filename + separator + (DateTime.Now.ToString("HHmmss")) + ".zip";
                     var zipFile = ZipFile.Create(System.IO.Path.Combine(Documents, zipName));
-
-                    zipFile.BeginUpdate();
-                    zipFile.Add(fi.FullName);
-                    zipFile.CommitUpdate();
-
-                    zipFile.Close();
+                    try
+                    {
+                        zipFile.BeginUpdate();
+                        zipFile.Add(fi.FullName);
+                        zipFile.CommitUpdate();
+                    }
+                    finally
+                    {
+                        zipFile.Close();
+                    }
 
                     logFile.Delete();
                 }
@@ -94,7 +98,7 @@ namespace it.dratefen.discovery.Classes
             Logs.Info("CHECK UPDATE");
             if (_updater == null)
             {
-                _updater = new Updater("http://updates.example/Software/DISCOVERY/discovery_ver.xml", "/dsc/version_dots", "/dsc/url", "discovery_setup.exe", false);
+                _updater = new Updater("https://updates.example/Software/DISCOVERY/discovery_ver.xml", "/dsc/version_dots", "/dsc/url", "discovery_setup.exe", false);
                 _updater.OnUpdateAvailable += OnUpdateAvailableHandler;
 
                 _updater.OnUpdateDownloaded += OnUpdateDownloaded;

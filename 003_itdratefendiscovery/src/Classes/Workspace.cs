@@ -61,10 +61,16 @@ namespace it.dratefen.discovery.Classes
                     var zipName = logName + separator + hour.ToString("HHmmss") + ".zip";
                     var fullZipName = Path.Combine(Documents,zipName);
                     var zip = ZipFile.Create(fullZipName);
-                    zip.BeginUpdate();
-                    zip.Add(logFile.FullName);
-                    zip.CommitUpdate();
-                    zip.Close();
+                    try
+                    {
+                        zip.BeginUpdate();
+                        zip.Add(logFile.FullName);
+                        zip.CommitUpdate();
+                    }
+                    finally
+                    {
+                        zip.Close();
+                    }
                     current.Delete();
                 }
             }

@@ -57,8 +57,7 @@ namespace it.dratefen.discovery.Forms
                     vm.UseDataAcqProtocols();
                     break;
                 default:
-                    // Close is called before worker exists. Window_Closing reads worker.IsBusy, so
-                    // closing from here reaches a null worker.
+                    // Close is called before worker exists, so Window_Closing checks worker for null.
                     HelperDialog.ErrorDialog(L.T("Dispositivo NO FLEX"));
                     Close();
                     return;
@@ -119,8 +118,8 @@ namespace it.dratefen.discovery.Forms
             // disable button and operation
             vm.Enabled = false;
             string prefix = filename.Text;
-            string user = username.Text ?? "admin";
-            string pASswd = password.Text ?? "admin";
+            string user = string.IsNullOrEmpty(username.Text) ? "admin" : username.Text;
+            string pASswd = string.IsNullOrEmpty(password.Text) ? "admin" : password.Text;
             int timeout = 40;
             Tuple<string, string, string, int> db = new Tuple<string, string, string, int>(prefix, user, pASswd, timeout);
             worker.RunWorkerAsync(db);
@@ -135,8 +134,8 @@ namespace it.dratefen.discovery.Forms
         private void Select_Click(object sender, RoutedEventArgs e)
         {
             if (worker.IsBusy) { return; }
-            // Gets the folder name from the gateway list whatever the device type, so the same
-            // First() limitation applies.
+            // Gets the folder name from the gateway list whatever the device type. Every id of the
+            // energy-meter and data-acquisition lists is in it, with the same Name.
             string filter = Protocols.GwFlexProtocols.Where((p) => { return p.Id.Equals((CbProtocol.SelectedValue as Protocol).Id); }).First().Name.ToLower();
             var folder = Path.Combine(HelperWorkspace.Folder(WorkspaceDirectory.COMPANY), "Dratefen\\Dratefen Discovery Device", "fw");
             var subfolder = CapabilityTypes.FolderPathList[device.type];
@@ -161,9 +160,9 @@ namespace it.dratefen.discovery.Forms
             // The Enabled toggle around it does not render in the meantime.
             fwManager.DownloadLatestFirmwares();
             vm.Enabled = true;
-            // The protocol is looked up in the gateway list whatever the device type. First()
-            // throws if the id belongs only to the energy-meter or data-acquisition lists.
-            vm.CurrProtocol = Protocols.GwFlexProtocols.Where(p => p.Id.Equals(ugw.WorkingProtocol.Id)).First();
+            // The protocol is looked up in the list the ComboBox shows, so the selection stays one
+            // of its items whatever the device type.
+            vm.CurrProtocol = vm.ProtocolsSource.Cast<Protocol>().Where(p => p.Id.Equals(ugw.WorkingProtocol.Id)).First();
             vm.RaiseEvent("CurrProtocol");
             string newFilepath = ugw.GetMostRecentFwPath();
             vm.FwPath = newFilepath;
@@ -173,14 +172,14 @@ namespace it.dratefen.discovery.Forms
         {
             // Asks for confirmation only while the worker is busy. Closing anyway does not stop
             // the worker.
-            if (worker.IsBusy && HelperDialog.YesNoDialog(L.T("Sicuro di chiudere?")) == false)
+            if (worker != null && worker.IsBusy && HelperDialog.YesNoDialog(L.T("Sicuro di chiudere?")) == false)
             {
                 e.Cancel = true;
                 return;
             }
 
-            // Percent 100 is only reached once the full wait has been reported, so the dialog
-            // returns true even if the reply check then failed.
+            // Percent 100 is only reached once the full wait has been reported; completedCGI sets it
+            // back to 0 when the reply check fails, so the dialog then does not return true.
             if (vm.Percent >= 100)
             {
                 if (!DialogResult.HasValue) { DialogResult = true; }
@@ -195,7 +194,7 @@ namespace it.dratefen.discovery.Forms
         private void sleep(int count, string label)
         {
             DateTime start = DateTime.Now;
-            for (int i = 0; i < count; i++)
+            for (int i = 0; i < count && !worker.CancellationPending; i++)
             {
                 var progress = Math.Round(Convert.ToDecimal(i + 1) / (decimal)count * 100, 2);
                 var elapsedTime = Math.Round((DateTime.Now - start).TotalSeconds, 0);
@@ -268,12 +267,11 @@ namespace it.dratefen.discovery.Forms
         }
 
         /// <summary>
-        /// Declared async void, so runCGI cannot await it: the call returns at the first await and
-        /// runCGI keeps going without waiting for the upload. The upload's result arrives only
-        /// through the responseStream field, and any exception is caught here and logged, so it
-        /// never reaches runCGI.
+        /// The call returns a Task at the first await, and runCGI waits on it after its countdown.
+        /// The upload's result arrives through the responseStream field; an exception is logged,
+        /// cancels the countdown and is thrown on to runCGI.
         /// </summary>
-        private async void sendFileCGI(string fullPath, string user, string pswd, int timeout, string fwUpdFuncName)
+        private async Task sendFileCGI(string fullPath, string user, string pswd, int timeout, string fwUpdFuncName)
         {
 
             var webServerPort = device.WebServerPort;
@@ -285,7 +283,7 @@ namespace it.dratefen.discovery.Forms
             // Without token auth, the credentials go in the URL's user-info part and also in the
             // CredentialCache below, keyed by this same URL. For token devices this URL is rebuilt
             // without them.
-            var fwUpdUrl = string.Format("http://{0}:{1}@{2}:{3}/{4}", user, pswd, webServerIP, webServerPort, fwUpdFuncName);
+            var fwUpdUrl = string.Format("http://{0}:{1}@{2}:{3}/{4}", Uri.EscapeDataString(user), Uri.EscapeDataString(pswd), webServerIP, webServerPort, fwUpdFuncName);
             var loginUrl = string.Empty;
             var tokenUrl = string.Empty;
 
@@ -347,9 +345,9 @@ namespace it.dratefen.discovery.Forms
             catch (System.Exception ex)
             {
                 Logs.Error("Exception: {0}", ex.Message);
-                // Cancelling here marks the worker as cancelled but leaves e.Result unset. The
-                // only sign of failure runCGI then sees is that responseStream is null.
+                // Cancelling here ends the countdown in sleep, and runCGI receives the exception.
                 worker.CancelAsync();
+                throw;
             }
         }
 
@@ -369,23 +367,24 @@ namespace it.dratefen.discovery.Forms
                 // typed in the box. If Item1 is an absolute path, Path.Combine returns it
                 // unchanged.
                 string fullpath = Path.Combine(fullFwBasePath, CapabilityTypes.FolderPathList[device.type] ?? "unknown", tmp.Item1);
-                // The tuple items come from TextBox.Text, which is an empty string when the box is
-                // cleared rather than null, so these defaults and the "admin" ones in OK_Click
-                // only apply to null.
+                // OK_Click already puts "admin" in place of an empty box, so these defaults only
+                // apply to null.
                 string user = tmp.Item2 ?? fwManager.GetDefaultCredentials().Item1;
                 string pswd = tmp.Item3 ?? fwManager.GetDefaultCredentials().Item2;
                 int timeout = tmp.Item4;
 
                 // in case of flex device
-                sendFileCGI(fullpath, user, pswd, timeout, device.FwUpdFuncName);
+                responseStream = null;
+                var upload = sendFileCGI(fullpath, user, pswd, timeout, device.FwUpdFuncName);
 
-                // The upload runs unobserved, so this fixed wait of timeout seconds (40 from
-                // OK_Click) is the only thing that gives it time to finish. Whatever
-                // responseStream holds afterwards decides success or failure.
+                // The wait of timeout seconds (40 from OK_Click) is the least the device needs; a
+                // slower upload is then awaited, and its error is thrown here. What responseStream
+                // holds afterwards decides success or failure.
                 sleep(timeout, L.T("Aggiornamento in corso {0}% ({1}s)..."));
+                upload.GetAwaiter().GetResult();
 
-                // Null means no reply came within the wait. responseStream is never reset, so a
-                // reply left from an earlier run in the same dialog would still be read here.
+                // Null means the device sent no reply. responseStream is reset above, so no reply
+                // from an earlier run in the same dialog is read here.
                 if (responseStream == null)
                 {
                     Logs.Error("ERROR: The web server did not reply!");
@@ -395,10 +394,9 @@ namespace it.dratefen.discovery.Forms
                 {
                     string response = Encoding.UTF8.GetString(responseStream, 0, responseStream.Length);
 
-                    // Success means the reply contains any one of "OK", "pageWaitUpd" or "1". The
-                    // match is a substring test, so any reply containing the character '1' counts
-                    // as success.
-                    if ("OK,pageWaitUpd,1".Split(',').Any((s) => { return response.Contains(s); }))
+                    // Success means the reply contains "OK" or "pageWaitUpd", or is "1" alone, so an
+                    // error page that holds the digit one is not taken for success.
+                    if ("OK,pageWaitUpd".Split(',').Any((s) => { return response.Contains(s); }) || response.Trim() == "1")
                     {
                         Logs.Info("Protocol correctly CHANGED with response: {0}", response);
                     }
@@ -435,6 +433,7 @@ namespace it.dratefen.discovery.Forms
             }
             else
             {
+                vm.Percent = 0;
                 HelperDialog.ErrorDialog(L.T("Errore: {0}", (e.Result as Exception).Message));
             }
         }

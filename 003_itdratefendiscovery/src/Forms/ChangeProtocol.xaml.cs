@@ -239,8 +239,8 @@ namespace it.dratefen.discovery.Forms
             vm.Enabled = false;
 
             string _filename = filename.Text;
-            string user = username.Text ?? "admin";// Takin default value
-            string pswd = password.Text ?? "admin"; // Taking default value
+            string user = string.IsNullOrEmpty(username.Text) ? "admin" : username.Text;// Takin default value
+            string pswd = string.IsNullOrEmpty(password.Text) ? "admin" : password.Text; // Taking default value
             int timeout = 40;
 
             var argument = new Tuple<string, string, string, int>(_filename, user, pswd, timeout);
@@ -284,7 +284,7 @@ namespace it.dratefen.discovery.Forms
             vm.Enabled = false;
             fwManager.DownloadLatestFirmwares(ugw.WorkingProtocol.Id);
             vm.Enabled = true;
-            vm.CurrProtocol = Protocols.GwFlexProtocols.Where(p => p.Id.Equals(ugw.WorkingProtocol.Id)).First();
+            vm.CurrProtocol = vm.ProtocolsSource.Cast<Protocol>().Where(p => p.Id.Equals(ugw.WorkingProtocol.Id)).First();
             vm.RaiseEvent("CurrProtocol"); // Forza l'aggiornamento del campo
             string position = ugw.GetMostRecentFwPath();
             vm.FwPath = position;
@@ -294,7 +294,7 @@ namespace it.dratefen.discovery.Forms
 
         private void Window_Closing(object sender, CancelEventArgs e)
         {
-            if (worker.IsBusy)
+            if (worker != null && worker.IsBusy)
             {
                 if (!HelperDialog.YesNoDialog(L.T("Sicuro di chiudere?")))
                 {
@@ -318,7 +318,7 @@ namespace it.dratefen.discovery.Forms
         private void sleep(int count, string label)
         {
             DateTime ts = DateTime.Now;
-            for (int t = 0; t < count; t++)
+            for (int t = 0; t < count && !worker.CancellationPending; t++)
             {
                 decimal percent = Math.Round(Convert.ToDecimal(t + 1) / Convert.ToDecimal(count) * 100, 2);
                 double elapsed = Math.Round((DateTime.Now - ts).TotalSeconds, 0);
@@ -389,7 +389,7 @@ namespace it.dratefen.discovery.Forms
             public string token { get; set; }
         }
 
-        private async void sendFileCGI(string fullPath, string user, string pswd, int timeout, string fwUpdFuncName)
+        private async Task sendFileCGI(string fullPath, string user, string pswd, int timeout, string fwUpdFuncName)
         {
             int port = device.WebServerPort;
             string ip = device.WebServerIP;
@@ -406,7 +406,7 @@ namespace it.dratefen.discovery.Forms
             }
 
             string token = string.Empty;
-            string fwUpdUrl = $"{uri_scheme}://{user}:{pswd}@{ip}:{port}/{fwUpdFuncName}";
+            string fwUpdUrl = $"{uri_scheme}://{Uri.EscapeDataString(user)}:{Uri.EscapeDataString(pswd)}@{ip}:{port}/{fwUpdFuncName}";
 
             // Cambiati con i nuovi SE4200
             string loginUrl = string.Empty;
@@ -468,7 +468,7 @@ namespace it.dratefen.discovery.Forms
             {
                 Logs.Error("Exception: {0}", ex.Message);
                 worker.CancelAsync();
-                return;
+                throw;
             }
             
         }
@@ -485,9 +485,13 @@ namespace it.dratefen.discovery.Forms
                 int timeout = param.Item4;
 
                 // Comando per aggiornamento
-                sendFileCGI(fullPath, user, pswd, timeout, device.FwUpdFuncName);
+                responseStream = null;
+                var upload = sendFileCGI(fullPath, user, pswd, timeout, device.FwUpdFuncName);
 
                 sleep(timeout, L.T("Aggiornamento in corso {0}% ({1}s)..."));
+                // The wait is the least the device needs: a slower upload is awaited, and its
+                // error is thrown here.
+                upload.GetAwaiter().GetResult();
 
                 if (responseStream == null)
                 {
@@ -497,7 +501,7 @@ namespace it.dratefen.discovery.Forms
 
                 string response = System.Text.Encoding.UTF8.GetString(responseStream, 0, responseStream.Length);
 
-                if ("OK,pageWaitUpd,1".Split(',').Any(s => response.Contains(s)))
+                if ("OK,pageWaitUpd".Split(',').Any(s => response.Contains(s)) || response.Trim() == "1")
                     Logs.Info("Protocol correctly CHANGED with response: {0}", response);
                 else
                 {
@@ -529,6 +533,7 @@ namespace it.dratefen.discovery.Forms
             }
             else
             {
+                vm.Percent = 0;
                 HelperDialog.ErrorDialog(L.T("Errore: {0}", ((Exception)(e.Result)).Message));
             }
         }

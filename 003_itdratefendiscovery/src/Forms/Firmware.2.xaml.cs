@@ -182,14 +182,14 @@ namespace it.dratefen.discovery.Forms
                 }
             }
         }
-        private async void sendFileCGI(string fullPath, string user, string pswd, int timeout, string fwUpdFuncName)
+        private async Task sendFileCGI(string fullPath, string user, string pswd, int timeout, string fwUpdFuncName)
         {
             // web server port specified by the device, same IP address
             int port = device.WebServerPort;
             string ip = device.WebServerIP;
 
             string urlToken = string.Empty;
-            string fwUpdUrl = $@"http://{user}:{pswd}@{ip}:{port}/{fwUpdFuncName}";
+            string fwUpdUrl = $@"http://{Uri.EscapeDataString(user)}:{Uri.EscapeDataString(pswd)}@{ip}:{port}/{fwUpdFuncName}";
             string loginUrl = string.Empty;
             string refreshUrl = string.Empty;
 
@@ -263,6 +263,7 @@ namespace it.dratefen.discovery.Forms
             {
                 Logs.Error("Exception: {0}", ex.Message);
                 worker.CancelAsync();
+                throw;
             }
         }
 
@@ -278,10 +279,13 @@ namespace it.dratefen.discovery.Forms
                 int timeout = arg.Item4;
 
                 // send file to the device
-                sendFileCGI(fullPath, user, pswd, timeout, device.FwUpdFuncName);
+                responseStream = null;
+                var upload = sendFileCGI(fullPath, user, pswd, timeout, device.FwUpdFuncName);
 
                 // wait for file storage: 40 is device sleep timeout!!!
                 sleep(timeout, L.T("Aggiornamento in corso {0}% ({1}s)..."));
+                // a slower upload is awaited, and its error is thrown here
+                upload.GetAwaiter().GetResult();
 
                 // check answer, OK 200 success
                 if (responseStream == null)
@@ -291,7 +295,7 @@ namespace it.dratefen.discovery.Forms
                 }
 
                 String response = System.Text.Encoding.UTF8.GetString(responseStream, 0, responseStream.Length);
-                if ("OK,pageWaitUpd,1".Split(new char[] { ',' }).Any(s => response.Contains(s)))
+                if ("OK,pageWaitUpd".Split(new char[] { ',' }).Any(s => response.Contains(s)) || response.Trim() == "1")
                 {
                     Logs.Info("Firmware correctly UPDATED with response: {0}", response);
                 }
@@ -393,6 +397,7 @@ namespace it.dratefen.discovery.Forms
             }
             else
             {
+                vm.Percent = 0;
                 HelperDialog.ErrorDialog(L.T("Errore: {0}", (e.Result as Exception).Message));
             }
         }
@@ -402,7 +407,7 @@ namespace it.dratefen.discovery.Forms
         private void sleep(int count, String label)
         {
             var ts = DateTime.Now;
-            for (int a = 0; a < count; a++)
+            for (int a = 0; a < count && !worker.CancellationPending; a++)
             {
                 decimal perc = Math.Round((Convert.ToDecimal(a + 1) / count) * 100, 2);
                 double sec = Math.Round((DateTime.Now - ts).TotalSeconds, 0);

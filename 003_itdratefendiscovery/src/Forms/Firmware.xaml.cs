@@ -117,8 +117,8 @@ public partial class Firmware : Window
         vm.Enabled = false;
 
         string fname = this.filename.Text;
-        string username = this.username.Text ?? "admin";
-        string password = this.password.Text ?? "admin";
+        string username = string.IsNullOrEmpty(this.username.Text) ? "admin" : this.username.Text;
+        string password = string.IsNullOrEmpty(this.password.Text) ? "admin" : this.password.Text;
 
         int timeout = 40;
 
@@ -199,7 +199,7 @@ public partial class Firmware : Window
     }
 
 
-    private async void sendFileCGI(string fullPath, string user, string pswd, int timeout, string fwUpdFuncName)
+    private async Task sendFileCGI(string fullPath, string user, string pswd, int timeout, string fwUpdFuncName)
     {
         int port = device.WebServerPort;
         string ip = device.WebServerIP;
@@ -215,7 +215,7 @@ public partial class Firmware : Window
 
         string token = string.Empty;
 
-        string fwUpdUrl = $"{protocol}://{user}:{pswd}@{ip}:{port}/{fwUpdFuncName}";
+        string fwUpdUrl = $"{protocol}://{Uri.EscapeDataString(user)}:{Uri.EscapeDataString(pswd)}@{ip}:{port}/{fwUpdFuncName}";
 
         string fwLoginUrl = string.Empty;
 
@@ -279,6 +279,7 @@ public partial class Firmware : Window
             Logs.Error("Exception: {0}", ex.Message);
 
             worker.CancelAsync();
+            throw;
         }
     }
 
@@ -294,9 +295,13 @@ public partial class Firmware : Window
 
             string fullPath = Path.Combine(Workspace.fullFwBasePath, CapabilityTypes.FolderPathList[device.type] ?? "unknown", fname);
 
-            sendFileCGI(fullPath, username, password, timeout, device.FwUpdFuncName);
+            responseStream = null;
+            var upload = sendFileCGI(fullPath, username, password, timeout, device.FwUpdFuncName);
 
             this.sleep(timeout, L.T("Aggiornamento in corso {0}% ({1}s)..."));
+            // The wait is the least the device needs: a slower upload is awaited, and its error
+            // is thrown here.
+            upload.GetAwaiter().GetResult();
 
             if (responseStream == null)
             {
@@ -306,7 +311,7 @@ public partial class Firmware : Window
 
             string response = System.Text.Encoding.UTF8.GetString(responseStream, 0, responseStream.Length);
             //Attenzione che c'è anche il codice OKpageWaitUpd,1 -> pageWaitUpd richiede il countdown perché la scheda riavvia
-            if ("OK|pageWaitUpd|1".Split('|').Any(s => response.Contains(s)))
+            if ("OK|pageWaitUpd".Split('|').Any(s => response.Contains(s)) || response.Trim() == "1")
             {
                 Logs.Info("Firmware correctly UPDATED with response: {0}", response);
             }
@@ -393,6 +398,7 @@ public partial class Firmware : Window
         }
         else
         {
+            vm.Percent = 0;
             HelperDialog.ErrorDialog(L.T("Errore: {0}", (e.Result as Exception).Message));
         }
     }
@@ -400,7 +406,7 @@ public partial class Firmware : Window
     private void sleep(int count, string label)
     {
         DateTime ts = DateTime.Now;
-        for (int i = 0; i < count; i++)
+        for (int i = 0; i < count && !worker.CancellationPending; i++)
         {
             decimal percent = Math.Round((Convert.ToDecimal(i + 1) / count) * 100, 2);
             double time = Math.Round((DateTime.Now - ts).TotalSeconds, 0);

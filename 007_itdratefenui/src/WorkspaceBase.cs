@@ -297,7 +297,7 @@ namespace it.dratefen.ui
         /// <returns></returns>
         public static int ReadInt(string Key, int Default = 0)
         {
-            try { return Read(Key) == null ? Default : Convert.ToInt32(Read(Key)); }
+            try { return Read(Key) is string value ? Convert.ToInt32(value) : Default; }
             catch { return Default; }
         }
 
@@ -309,7 +309,7 @@ namespace it.dratefen.ui
         /// <returns></returns>
         public static double ReadDouble(string Key, double Default = 0)
         {
-            try { return Read(Key) == null ? Default : Convert.ToDouble(Read(Key), CultureInfo.InvariantCulture); }
+            try { return Read(Key) is string value ? Convert.ToDouble(value, CultureInfo.InvariantCulture) : Default; }
             catch { return Default; }
         }
 
@@ -321,7 +321,7 @@ namespace it.dratefen.ui
         /// <returns></returns>
         public static bool ReadBool(string Key, bool Default = false)
         {
-            try { return Read(Key) == null ? Default : Convert.ToBoolean(Read(Key)); }
+            try { return Read(Key) is string value ? Convert.ToBoolean(value) : Default; }
             catch { return Default; }
         }
 
@@ -332,7 +332,7 @@ namespace it.dratefen.ui
         /// <returns></returns>
         public static DateTime ReadDateTime(string Key)
         {
-            try { return Read(Key) == null ? DateTime.Now : Convert.ToDateTime(Read(Key), CultureInfo.InvariantCulture); }
+            try { return Read(Key) is string value ? Convert.ToDateTime(value, CultureInfo.InvariantCulture) : DateTime.Now; }
             catch { return DateTime.Now; }
         }
 

@@ -3,7 +3,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -57,6 +60,56 @@ namespace it.dratefen.tests
         }
 
         public void Dispose() => listener.Close();
+    }
+
+    /// <summary>HTTPS server on 127.0.0.1 with the test certificate in data/localhost.pfx, trusted by this process while it runs.</summary>
+    sealed class LocalHttps : IDisposable
+    {
+        readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        readonly X509Certificate2 cert;
+        public readonly Dictionary<string, byte[]> Routes = new Dictionary<string, byte[]>();
+        public string Root { get; }
+
+        public LocalHttps()
+        {
+            using (var pfx = typeof(LocalHttps).Assembly.GetManifestResourceStream("it.dratefen.tests.localhost.pfx"))
+            using (var ms = new MemoryStream()) { pfx.CopyTo(ms); cert = new X509Certificate2(ms.ToArray(), ""); }
+            ServicePointManager.ServerCertificateValidationCallback = (s, c, ch, e) => c.GetCertHashString() == cert.GetCertHashString();
+            listener.Start();
+            Root = string.Format("https://127.0.0.1:{0}/", ((IPEndPoint)listener.LocalEndpoint).Port);
+            new Thread(Loop) { IsBackground = true }.Start();
+        }
+
+        void Loop()
+        {
+            while (true)
+            {
+                TcpClient client;
+                try { client = listener.AcceptTcpClient(); } catch { return; }
+                try
+                {
+                    var ssl = new SslStream(client.GetStream());
+                    ssl.AuthenticateAsServer(cert);
+                    string head = "";
+                    var buf = new byte[4096];
+                    while (!head.Contains("\r\n\r\n")) head += Encoding.ASCII.GetString(buf, 0, ssl.Read(buf, 0, buf.Length));
+                    byte[] body;
+                    bool found = Routes.TryGetValue(head.Split(' ')[1], out body);
+                    var status = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0}\r\nContent-Length: {1}\r\nConnection: close\r\n\r\n", found ? "200 OK" : "404 Not Found", found ? body.Length : 0));
+                    ssl.Write(status, 0, status.Length);
+                    if (found) ssl.Write(body, 0, body.Length);
+                    ssl.Close();
+                }
+                catch (Exception) { }
+                client.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            listener.Stop();
+            ServicePointManager.ServerCertificateValidationCallback = null;
+        }
     }
 
     static class Support

@@ -67,6 +67,23 @@ namespace it.dratefen.tests
                 Assert.Equal(Path.Combine(Path.GetTempPath(), name), done.Exe);
                 Assert.Equal("MZ-setup", File.ReadAllText(done.Exe));
             }
+            using (var https = new LocalHttps())
+            {
+                // A manifest read over https that names its package with http: the package comes over https too.
+                string name = "setup-" + Guid.NewGuid().ToString("N") + ".exe";
+                https.Routes["/setup.zip"] = Support.Zip(name, Encoding.ASCII.GetBytes("MZ-tls"));
+                https.Routes["/ver.xml"] = Encoding.UTF8.GetBytes("<dsc><version_dots>9.0.0.0</version_dots><url>" + https.Root.Replace("https:", "http:") + "setup.zip</url></dsc>");
+                OnUpdateDownloadCompleteHandlerEventArgs done = null;
+                Support.OnUiThread(() =>
+                {
+                    var u = new Updater(https.Root + "ver.xml", "/dsc/version_dots", "/dsc/url", name, false);
+                    u.OnUpdateDownloaded += (s, e) => done = e;
+                    u.Check(false, new Version(1, 0));
+                    u.Download();
+                });
+                Assert.False(done.Error);
+                Assert.Equal("MZ-tls", File.ReadAllText(done.Exe));
+            }
         }
 
         static OnFwUpdateDownloadCompleteHandlerEventArgs FwDownload(string url, string dest)

@@ -134,9 +134,8 @@ namespace it.dratefen.discovery.Forms
         private void Select_Click(object sender, RoutedEventArgs e)
         {
             if (worker.IsBusy) { return; }
-            // Gets the folder name from the gateway list whatever the device type. Every id of the
-            // energy-meter and data-acquisition lists is in it, with the same Name.
-            string filter = Protocols.GwFlexProtocols.Where((p) => { return p.Id.Equals((CbProtocol.SelectedValue as Protocol).Id); }).First().Name.ToLower();
+            // Gets the folder name from the list the ComboBox shows, so the selected id is always found.
+            string filter = vm.ProtocolsSource.Cast<Protocol>().Where((p) => { return p.Id.Equals((CbProtocol.SelectedValue as Protocol).Id); }).First().Name.ToLower();
             var folder = Path.Combine(HelperWorkspace.Folder(WorkspaceDirectory.COMPANY), "Dratefen\\Dratefen Discovery Device", "fw");
             var subfolder = CapabilityTypes.FolderPathList[device.type];
 

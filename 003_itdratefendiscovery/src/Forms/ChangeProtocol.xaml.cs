@@ -260,7 +260,7 @@ namespace it.dratefen.discovery.Forms
             if (worker.IsBusy)
                 return;
 
-            string lname = Protocols.GwFlexProtocols.Where(p => p.Id.Equals((CbProtocol.SelectedValue as Protocol).Id)).First().Name.ToLower();
+            string lname = vm.ProtocolsSource.Cast<Protocol>().Where(p => p.Id.Equals((CbProtocol.SelectedValue as Protocol).Id)).First().Name.ToLower();
             string fwNotUpdatedDevicePath = Path.Combine(HelperWorkspace.Folder(WorkspaceDirectory.Documents), "Dratefen\\Dratefen Discovery Device", "fw");
             string filterPath = CapabilityTypes.FolderPathList[device.type];
 
@@ -470,7 +470,11 @@ namespace it.dratefen.discovery.Forms
                 worker.CancelAsync();
                 throw;
             }
-            
+            finally
+            {
+                // The device's own certificate is accepted for this upload only, not for the rest of the process.
+                ServicePointManager.ServerCertificateValidationCallback = null;
+            }
         }
 
         private void runCGI(object sender, DoWorkEventArgs e)

@@ -281,6 +281,11 @@ public partial class Firmware : Window
             worker.CancelAsync();
             throw;
         }
+        finally
+        {
+            // The device's own certificate is accepted for this upload only, not for the rest of the process.
+            ServicePointManager.ServerCertificateValidationCallback = null;
+        }
     }
 
     private void runCGI(object sender, DoWorkEventArgs e)

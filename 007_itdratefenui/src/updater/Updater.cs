@@ -57,6 +57,9 @@ namespace it.dratefen.ui.updater
                 xmlDoc.Load(xmlReader);
                 string sver = xmlDoc.SelectSingleNode(section_ver).InnerText;
                 DownloadUrl = xmlDoc.SelectSingleNode(section_url).InnerText;
+                // A package named by a manifest read over https is fetched over https as well, so it cannot be swapped in transit.
+                if (url.StartsWith("https://", StringComparison.OrdinalIgnoreCase) && DownloadUrl.StartsWith("http://", StringComparison.OrdinalIgnoreCase))
+                    DownloadUrl = "https://" + DownloadUrl.Substring("http://".Length);
                 if (legacy)
                 {
                     Version = this.legacy(sver);

@@ -62,7 +62,8 @@ namespace it.dratefen.tests
         public void Dispose() => listener.Close();
     }
 
-    /// <summary>HTTPS server on 127.0.0.1 with the test certificate in data/localhost.pfx, trusted by this process while it runs.</summary>
+    /// <summary>HTTPS server on 127.0.0.1 with the test certificate in data/localhost.pfx, trusted by this process while it runs;
+    /// an unknown path closes the connection.</summary>
     sealed class LocalHttps : IDisposable
     {
         readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -92,12 +93,11 @@ namespace it.dratefen.tests
                     ssl.AuthenticateAsServer(cert);
                     string head = "";
                     var buf = new byte[4096];
-                    while (!head.Contains("\r\n\r\n")) head += Encoding.ASCII.GetString(buf, 0, ssl.Read(buf, 0, buf.Length));
-                    byte[] body;
-                    bool found = Routes.TryGetValue(head.Split(' ')[1], out body);
-                    var status = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0}\r\nContent-Length: {1}\r\nConnection: close\r\n\r\n", found ? "200 OK" : "404 Not Found", found ? body.Length : 0));
+                    for (int n = 1; n > 0 && !head.Contains("\r\n\r\n"); head += Encoding.ASCII.GetString(buf, 0, n)) n = ssl.Read(buf, 0, buf.Length);
+                    byte[] body = Routes[head.Split(' ')[1]];
+                    var status = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 200 OK\r\nContent-Length: {0}\r\nConnection: close\r\n\r\n", body.Length));
                     ssl.Write(status, 0, status.Length);
-                    if (found) ssl.Write(body, 0, body.Length);
+                    ssl.Write(body, 0, body.Length);
                     ssl.Close();
                 }
                 catch (Exception) { }

@@ -47,43 +47,31 @@ namespace it.dratefen.tests
             Assert.True(down.Error);
         }
 
+        static void Download(string root, string packageRoot, Action<string, byte[]> serve, string name)
+        {
+            serve("/setup.zip", Support.Zip(name, Encoding.ASCII.GetBytes("MZ-setup")));
+            serve("/ver.xml", Encoding.UTF8.GetBytes("<dsc><version_dots>9.0.0.0</version_dots><url>" + packageRoot + "setup.zip</url></dsc>"));
+            OnUpdateDownloadCompleteHandlerEventArgs done = null;
+            Support.OnUiThread(() =>
+            {
+                var u = new Updater(root + "ver.xml", "/dsc/version_dots", "/dsc/url", name, false);
+                u.OnUpdateDownloaded += (s, e) => done = e;
+                u.Check(false, new Version(1, 0));
+                u.Download();
+            });
+            Assert.False(done.Error);
+            Assert.Equal(Path.Combine(Path.GetTempPath(), name), done.Exe);
+            Assert.Equal("MZ-setup", File.ReadAllText(done.Exe));
+        }
+
         [Fact]
         public void DownloadUnzipsTheExe()
         {
             using (var http = new LocalHttp())
-            {
-                string name = "setup-" + Guid.NewGuid().ToString("N") + ".exe";
-                http.Serve("/setup.zip", Support.Zip(name, Encoding.ASCII.GetBytes("MZ-setup")));
-                http.Serve("/ver.xml", Encoding.UTF8.GetBytes("<dsc><version_dots>9.0.0.0</version_dots><url>" + http.Root + "setup.zip</url></dsc>"));
-                OnUpdateDownloadCompleteHandlerEventArgs done = null;
-                Support.OnUiThread(() =>
-                {
-                    var u = new Updater(http.Root + "ver.xml", "/dsc/version_dots", "/dsc/url", name, false);
-                    u.OnUpdateDownloaded += (s, e) => done = e;
-                    u.Check(false, new Version(1, 0));
-                    u.Download();
-                });
-                Assert.False(done.Error);
-                Assert.Equal(Path.Combine(Path.GetTempPath(), name), done.Exe);
-                Assert.Equal("MZ-setup", File.ReadAllText(done.Exe));
-            }
+                Download(http.Root, http.Root, http.Serve, "setup-" + Guid.NewGuid().ToString("N") + ".exe");
+            // A manifest read over https that names its package with http: the package comes over https too.
             using (var https = new LocalHttps())
-            {
-                // A manifest read over https that names its package with http: the package comes over https too.
-                string name = "setup-" + Guid.NewGuid().ToString("N") + ".exe";
-                https.Routes["/setup.zip"] = Support.Zip(name, Encoding.ASCII.GetBytes("MZ-tls"));
-                https.Routes["/ver.xml"] = Encoding.UTF8.GetBytes("<dsc><version_dots>9.0.0.0</version_dots><url>" + https.Root.Replace("https:", "http:") + "setup.zip</url></dsc>");
-                OnUpdateDownloadCompleteHandlerEventArgs done = null;
-                Support.OnUiThread(() =>
-                {
-                    var u = new Updater(https.Root + "ver.xml", "/dsc/version_dots", "/dsc/url", name, false);
-                    u.OnUpdateDownloaded += (s, e) => done = e;
-                    u.Check(false, new Version(1, 0));
-                    u.Download();
-                });
-                Assert.False(done.Error);
-                Assert.Equal("MZ-tls", File.ReadAllText(done.Exe));
-            }
+                Download(https.Root, https.Root.Replace("https:", "http:"), (path, body) => https.Routes[path] = body, "setup-" + Guid.NewGuid().ToString("N") + ".exe");
         }
 
         static OnFwUpdateDownloadCompleteHandlerEventArgs FwDownload(string url, string dest)

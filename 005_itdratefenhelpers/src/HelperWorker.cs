@@ -21,7 +21,7 @@ namespace it.dratefen.helpers
         private BackgroundWorker _worker = null;
         private Boolean _useui = true;
 
-        public HelperWorker(DoWorkEventHandler DoFunction, ProgressChangedEventHandler UpdateFunction, RunWorkerCompletedEventHandler CompeteFunction, Boolean useUI = true)
+        public HelperWorker(DoWorkEventHandler DoFunction, ProgressChangedEventHandler UpdateFunction, RunWorkerCompletedEventHandler CompleteFunction, Boolean useUI = true)
         {
             // At design time no worker is created, so every public method must return early too.
             if (DesignMode()) return;
@@ -31,7 +31,7 @@ namespace it.dratefen.helpers
             _worker.WorkerReportsProgress = true;
             _worker.DoWork += DoFunction;
             // The caller's completion handler runs before the dialog is closed.
-            _worker.RunWorkerCompleted += CompeteFunction;
+            _worker.RunWorkerCompleted += CompleteFunction;
             _worker.RunWorkerCompleted += worker_RunWorkerCompleted;
             if (UpdateFunction != null)
             {

@@ -5,7 +5,7 @@ namespace it.dratefen.fw.updater
 {
     public class FwUpdateWorker : HelperWorker
     {
-        public FwUpdateWorker(DoWorkEventHandler DoFunction, ProgressChangedEventHandler UpdateFunction, RunWorkerCompletedEventHandler CompeteFunction, bool useUI = true) : base(DoFunction, UpdateFunction, CompeteFunction, useUI)
+        public FwUpdateWorker(DoWorkEventHandler DoFunction, ProgressChangedEventHandler UpdateFunction, RunWorkerCompletedEventHandler CompleteFunction, bool useUI = true) : base(DoFunction, UpdateFunction, CompleteFunction, useUI)
         {
         }
 

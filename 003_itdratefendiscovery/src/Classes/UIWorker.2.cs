@@ -10,8 +10,8 @@ namespace it.dratefen.discovery.Classes
     {
         private static Waiter waiter;
 
-        public UIWorker(DoWorkEventHandler DoFunction, ProgressChangedEventHandler UpdateFunction, RunWorkerCompletedEventHandler CompeteFunction, bool useUI = true)
-            : base(DoFunction, UpdateFunction, CompeteFunction, useUI)
+        public UIWorker(DoWorkEventHandler DoFunction, ProgressChangedEventHandler UpdateFunction, RunWorkerCompletedEventHandler CompleteFunction, bool useUI = true)
+            : base(DoFunction, UpdateFunction, CompleteFunction, useUI)
         {
         }
 

@@ -11,7 +11,7 @@ namespace it.dratefen.discovery.Classes
     {
         static Waiter waiter;
 
-        public UIWorker(DoWorkEventHandler DoFunction, ProgressChangedEventHandler UpdateFunction, RunWorkerCompletedEventHandler CompeteFunction, bool useUI = true) : base(DoFunction, UpdateFunction, CompeteFunction, useUI)
+        public UIWorker(DoWorkEventHandler DoFunction, ProgressChangedEventHandler UpdateFunction, RunWorkerCompletedEventHandler CompleteFunction, bool useUI = true) : base(DoFunction, UpdateFunction, CompleteFunction, useUI)
         {
         }
 

@@ -5,7 +5,7 @@ namespace it.dratefen.ui.updater
 {
     internal class UpdateWorker : HelperWorker
     {
-        public UpdateWorker(DoWorkEventHandler DoFunction, ProgressChangedEventHandler UpdateFunction, RunWorkerCompletedEventHandler CompeteFunction, bool useUI = true) : base(DoFunction, UpdateFunction, CompeteFunction, useUI)
+        public UpdateWorker(DoWorkEventHandler DoFunction, ProgressChangedEventHandler UpdateFunction, RunWorkerCompletedEventHandler CompleteFunction, bool useUI = true) : base(DoFunction, UpdateFunction, CompleteFunction, useUI)
         {
         }
 

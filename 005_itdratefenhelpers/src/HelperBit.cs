@@ -39,7 +39,7 @@ namespace it.dratefen.helpers
             int res = 0;
             // This is an arithmetic shift, so a negative register fills high bits with ones, but
             // only bitlen bits are copied.
-            int tmp = (int)(register >> bitstart);
+            int tmp = register >> bitstart;
 
             for (int i = 0; i < bitlen; i++)
             {
@@ -56,8 +56,7 @@ namespace it.dratefen.helpers
         /// </summary>
         public static int SetBitsFromRegister(int register, int value, int bitstart)
         {
-            int new_ = (int)(value << bitstart);
-            return (new_ | register);
+            return (value << bitstart) | register;
         }
 
         /// <summary>

@@ -34,7 +34,6 @@ namespace it.dratefen.helpers
             // box.
             if (ex != null)
             {
-                string log = DateTime.Now.ToString().Replace(" ", "").Replace(":", "_").Replace("/", "_");
                 Logs.Error(ex);
             }
         }
@@ -46,7 +45,6 @@ namespace it.dratefen.helpers
             DialogOpened = false;
             if (ex != null)
             {
-                string log = DateTime.Now.ToString().Replace(" ", "").Replace(":", "_").Replace("/", "_");
                 Logs.Error(ex);
             }
         }
@@ -63,7 +61,6 @@ namespace it.dratefen.helpers
         public static string InputDialog(string text, string textcaption, string caption)
         {
             DialogOpened = true;
-            string promptValue = text;
             // With ControlBox off there is no close button, so Ok or Cancel is the way out.
             // CancelButton is unset, so Esc does not cancel.
             using Form prompt = new Form()

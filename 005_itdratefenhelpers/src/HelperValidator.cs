@@ -29,9 +29,7 @@ namespace it.dratefen.helpers
 
         public static Boolean IsValidIp(string addr)
         {
-            IPAddress dummyAddr;
-            var isIp = !string.IsNullOrEmpty(addr) && IPAddress.TryParse(addr, out dummyAddr);
-            return isIp;
+            return !string.IsNullOrEmpty(addr) && IPAddress.TryParse(addr, out _);
         }
 
         /// <summary>
@@ -92,8 +90,7 @@ namespace it.dratefen.helpers
         {
             try
             {
-                int temp = Convert.ToInt32(value);
-                return temp.ToString();
+                return Convert.ToInt32(value).ToString();
             }
             catch
             {
@@ -104,11 +101,11 @@ namespace it.dratefen.helpers
 
         public static bool CheckSameNetwork(string firstIP, string subNet, string secondIP)
         {
-            uint ipAddress = ConvertIPToUint(subNet);
+            uint mask = ConvertIPToUint(subNet);
             uint ipAddress1 = ConvertIPToUint(firstIP);
             uint ipAddress2 = ConvertIPToUint(secondIP);
-            uint network1 = ipAddress1 & ipAddress;
-            uint network2 = ipAddress2 & ipAddress;
+            uint network1 = ipAddress1 & mask;
+            uint network2 = ipAddress2 & mask;
             if (network1 == network2)
                 return true;
             else

@@ -16,7 +16,7 @@ namespace it.dratefen.fw.updater
         public FwUpdaterCheck()
         {
             webClient = new WebClient();
-           }
+        }
 
         public void Run(string url)
         {

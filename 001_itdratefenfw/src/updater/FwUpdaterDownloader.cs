@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Net;
+using it.dratefen.fw.classes;
 using it.dratefen.helpers;
 
 namespace it.dratefen.fw.updater
@@ -27,9 +28,9 @@ namespace it.dratefen.fw.updater
         {
             if(fileNameOnly)
             {
-                return Path.GetFileNameWithoutExtension(Path.GetRandomFileName()) + ".bin";
+                return Path.GetFileNameWithoutExtension(Path.GetRandomFileName()) + "." + Constants.FW_FILE_EXT;
             }
-            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + ".bin";
+            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + "." + Constants.FW_FILE_EXT;
         }
 
         public void Download(string url, string destination, OnFwUpdateDownloadCompleteHandler handler)
@@ -115,7 +116,7 @@ namespace it.dratefen.fw.updater
             try
             {
                 HelperFileZipper zip = new HelperFileZipper(destFullPathName);
-                bin = zip.UnzipFile(Path.GetDirectoryName(destFullPathName), ".bin");
+                bin = zip.UnzipFile(Path.GetDirectoryName(destFullPathName), "." + Constants.FW_FILE_EXT);
             }catch(Exception ex)
             {
                 e.Result = ex;

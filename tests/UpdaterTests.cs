@@ -141,7 +141,7 @@ namespace it.dratefen.tests
             Thread.CurrentThread.CurrentCulture = WorkspaceBase.ItaCulture;
             WorkspaceBase.Store("Passo", 2.5);
             WorkspaceBase.SwitchENG();
-            WorkspaceBase.SetCurlture();
+            WorkspaceBase.SetCulture();
             Assert.Equal(2.5, WorkspaceBase.ReadDouble("Passo"));
             Assert.True(WorkspaceBase.IsEnglish);
             Assert.Equal("en", Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName);
@@ -152,7 +152,7 @@ namespace it.dratefen.tests
             var root = XDocument.Load(Path.Combine(dir, "ws.xml")).Root;
             Assert.Equal("3", root.Attribute("Version").Value);
             Assert.Equal(date, root.Attribute("Date").Value);
-            WorkspaceBase.SetCurlture();
+            WorkspaceBase.SetCulture();
             Assert.False(WorkspaceBase.IsEnglish);
             Assert.Equal("it", Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName);
         }

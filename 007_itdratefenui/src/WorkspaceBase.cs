@@ -360,7 +360,7 @@ namespace it.dratefen.ui
         /// <summary>
         /// Configurazione Modalita' Lingua Corrente
         /// </summary>
-        public static void SetCurlture()
+        public static void SetCulture()
         {
             if (LicenseManager.UsageMode == LicenseUsageMode.Designtime) return;
             if (Exists)

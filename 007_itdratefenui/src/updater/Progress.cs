@@ -30,8 +30,7 @@ namespace it.dratefen.ui.updater
         {
             if (labelStatus.InvokeRequired)
             {
-                OnUpdate DialogUpdate = new OnUpdate(this.Update);
-                this.Invoke(DialogUpdate, new object[] { Percent, Message });
+                this.Invoke(new OnUpdate(this.Update), new object[] { Percent, Message });
             }
             else
             {

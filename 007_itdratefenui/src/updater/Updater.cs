@@ -50,7 +50,7 @@ namespace it.dratefen.ui.updater
             try
             {
                 Error = false;
-                string xmlStr = webClient.DownloadString(url);
+                webClient.DownloadString(url);
                 using XmlTextReader xmlReader = new XmlTextReader(url);
                 xmlReader.DtdProcessing = DtdProcessing.Prohibit;
                 XmlDocument xmlDoc = new XmlDocument();
@@ -62,7 +62,7 @@ namespace it.dratefen.ui.updater
                     DownloadUrl = "https://" + DownloadUrl.Substring("http://".Length);
                 if (legacy)
                 {
-                    Version = this.legacy(sver);
+                    Version = LegacyVersion(sver);
                 }
                 else
                 {
@@ -74,7 +74,7 @@ namespace it.dratefen.ui.updater
             }
         }
 
-        private Version legacy(string data)
+        private Version LegacyVersion(string data)
         {
             return new Version(
                 Convert.ToInt32(data.Substring(1, 1)),
@@ -111,8 +111,8 @@ namespace it.dratefen.ui.updater
             downloaded = handler;
             webClient.DownloadFileCompleted -= Completed;
             webClient.DownloadProgressChanged -= ProgressChanged;
-            webClient.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(Completed);
-            webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
+            webClient.DownloadFileCompleted += Completed;
+            webClient.DownloadProgressChanged += ProgressChanged;
             webClient.DownloadFileAsync(new Uri(url), temp);
             progress.ShowDialog();
         }
@@ -126,7 +126,7 @@ namespace it.dratefen.ui.updater
                 i++;
                 size = size / 1024;
             }
-            return String.Format("{0} {1}", ((Int64)size), SIZE_SUFFIX[i]);
+            return String.Format("{0} {1}", size, SIZE_SUFFIX[i]);
         }
 
         private void ProgressChanged(object sender, DownloadProgressChangedEventArgs e)

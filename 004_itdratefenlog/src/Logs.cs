@@ -14,7 +14,7 @@ namespace it.dratefen.log
     /// <summary>
     /// Milliseconds since Start, recomputed on every read; 1.5 seconds reads as 1500.
     /// </summary>
-    public double Ellapsed { get { return (DateTime.Now - Start).TotalMilliseconds; } }
+    public double Elapsed { get { return (DateTime.Now - Start).TotalMilliseconds; } }
 
     public ChronoTrace()
     {

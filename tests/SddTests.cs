@@ -47,12 +47,12 @@ namespace it.dratefen.tests
         {
             var found = new ConcurrentDictionary<string, Device>();
             EventHandler<DeviceEventArgs> h = (s, e) => found[e.device.HWString] = e.device;
-            Discovery.DeviceDiscovred += h;
+            Discovery.DeviceDiscovered += h;
             Discovery.Scan("127.0.0.1");
             var sw = Stopwatch.StartNew();
             while (found.Count < 4 && sw.ElapsedMilliseconds < 5000) Thread.Sleep(20);
             Thread.Sleep(200);
-            Discovery.DeviceDiscovred -= h;
+            Discovery.DeviceDiscovered -= h;
             return new Dictionary<string, Device>(found);
         }
 

@@ -43,7 +43,7 @@ namespace it.dratefen.sdd
         const int CHUNK = 1024;
         const int ACK_TIMEOUT = 3000;
 
-        public event EventHandler<DeviceEventArgs> DeviceDiscovred;
+        public event EventHandler<DeviceEventArgs> DeviceDiscovered;
         public bool Bind { get; private set; }
 
         private UdpClient udp;
@@ -238,7 +238,7 @@ namespace it.dratefen.sdd
             var nic = scanned;
             device.Reachable = nic != null && HelperNetwork.CheckSameNetwork(nic.IP, nic.Netmask, device.IP);
             device.PingString = device.Reachable ? string.Format("{0} ms", sinceScan.ElapsedMilliseconds) : "Different Subnet";
-            DeviceDiscovred?.Invoke(this, new DeviceEventArgs { device = device });
+            DeviceDiscovered?.Invoke(this, new DeviceEventArgs { device = device });
         }
     }
 }

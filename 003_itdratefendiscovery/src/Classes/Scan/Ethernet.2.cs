@@ -31,7 +31,7 @@ namespace it.dratefen.discovery.Classes.Scan
         public Ethernet(UIWorker worker)
         {
             this.worker = worker;
-            Workspace.Discovery.DeviceDiscovred += DeviceDiscovered;
+            Workspace.Discovery.DeviceDiscovered += DeviceDiscovered;
         }
 
         private void DeviceDiscovered(object sender, DeviceEventArgs arg)
@@ -46,7 +46,7 @@ namespace it.dratefen.discovery.Classes.Scan
 
         public void Close()
         {
-            Workspace.Discovery.DeviceDiscovred -= DeviceDiscovered;
+            Workspace.Discovery.DeviceDiscovered -= DeviceDiscovered;
         }
 
         public void Clear()

@@ -29,7 +29,7 @@ namespace it.dratefen.discovery.Classes.Scan
         public Ethernet(UIWorker worker)
         {
             this.worker = worker;
-            Workspace.Discovery.DeviceDiscovred += DeviceDiscovered;
+            Workspace.Discovery.DeviceDiscovered += DeviceDiscovered;
         }
 
         private void DeviceDiscovered(object sender, DeviceEventArgs arg)
@@ -42,7 +42,7 @@ namespace it.dratefen.discovery.Classes.Scan
 
         public void Close()
         {
-            Workspace.Discovery.DeviceDiscovred -= DeviceDiscovered;
+            Workspace.Discovery.DeviceDiscovered -= DeviceDiscovered;
         }
 
         public void Clear()

@@ -41,7 +41,7 @@ namespace it.dratefen.discovery
                              new RunWorkerCompletedEventHandler(this.CompleteScan),
                              false);
 
-      this.Title = string.Format("{0} v{1}", "DRATEFEN Discovery Device", Workspace.Version);
+      this.Title = string.Format("{0} v{1}", Constants.TITLE, Workspace.Version);
 
       // The scanner is also the data context. The grid, its selection and the card combo bind to
       // its Scan, Selected and EthInterface members.
@@ -177,7 +177,7 @@ namespace it.dratefen.discovery
       if (this.scanner.Selected != null)
       {
         string uri = $"http://{this.scanner.Selected.address}:{this.scanner.Selected.WebServerPort}";
-        if (this.scanner.Selected.WebServerPort == 443)
+        if (this.scanner.Selected.WebServerPort == Constants.DEFAULT_HTTPS_WEB_SERVER_PORT)
           uri = $"https://{this.scanner.Selected.address}";
 
         System.Diagnostics.Process.Start(uri);

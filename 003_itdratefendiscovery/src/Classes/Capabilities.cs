@@ -307,7 +307,7 @@ namespace it.dratefen.discovery.Classes {
                 // 209 or later to report IsFlex.
                 case ProtocolId.MODBUSTCP:
                     // Versioni KEY superiori alla 209
-                    if (fwVer >= 209) return true;
+                    if (fwVer >= Constants.MIN_KEY0_FWVER_FLEX) return true;
                     // A version below the threshold breaks out of the switch and reaches the final
                     // return false.
                     break;
@@ -315,31 +315,31 @@ namespace it.dratefen.discovery.Classes {
                 // of them report IsFlex from version 202.
                 case ProtocolId.ETHERNETIP:
                     // Versioni KEY superiori alla 202
-                    if (fwVer >= 202) return true;
+                    if (fwVer >= Constants.MIN_KEYE_FWVER_FLEX) return true;
                     break;
                 // IEC61850 is the protocol of the "-I-[IEC]" and "-I-[WEB]" entries, so both forms
                 // need version 103 or later, whichever web-server toggle they carry.
                 case ProtocolId.IEC61850:
                     // Versioni KEY superiori alla 103
-                    if (fwVer >= 103) return true;
+                    if (fwVer >= Constants.MIN_KEYI_FWVER_FLEX) return true;
                     break;
                 // PROFINETIO is the protocol of the "-P-[PFN]" and "-P-[WEB]" entries, which have
                 // the highest threshold here: 301 passes and 300 does not.
                 case ProtocolId.PROFINETIO:
                     // Versioni KEY superiori alla 301
-                    if (fwVer >= 301) return true;
+                    if (fwVer >= Constants.MIN_KEYP_FWVER_FLEX) return true;
                     break;
                 // OPCUA is the protocol of the "-U-[OPCUA]" and "-U-[WEB]" entries: 101 passes and
                 // 100 does not.
                 case ProtocolId.OPCUA:
                     // Versioni KEY superiori alla 101
-                    if (fwVer >= 101) return true;
+                    if (fwVer >= Constants.MIN_KEYU_FWVER_FLEX) return true;
                     break;
                 // CLOUD is the protocol of "Z-KEY-C", "Z-KEY-2ETH-C" and "R-KEY-LT-C", so any
                 // version of 100 or more passes.
                 case ProtocolId.CLOUD:
                     // Versioni KEY superiori alla 100
-                    if (fwVer >= 100) return true;
+                    if (fwVer >= Constants.MIN_KEYC_FWVER_FLEX) return true;
                     break;
                 // Any other protocol, METERBUS included, is refused. No entry in List pairs this
                 // check with such a protocol, since "R-KEY-MBUS" has no check function.
@@ -364,24 +364,24 @@ namespace it.dratefen.discovery.Classes {
                 // passes; 1986 and 1988 do not.
                 case ProtocolId.MODBUSTCP:
                     // opzione attiva solo se si "compra" la licenza per l'utilizzo
-                    if (FwCode == 1987)
+                    if (FwCode == Constants.MIN_R2030_FWCODE_FLEX)
                         return true;
                     break;
                 case ProtocolId.ETHERNETIP:
                     // Codici firmware R203 tra 2007 e 2008
-                    if (FwCode >= 2007 && FwCode <= 2008) return true;
+                    if (FwCode >= Constants.MIN_R203E_FWCODE_FLEX_1 && FwCode <= Constants.MIN_R203E_FWCODE_FLEX_2) return true;
                     // Both 2007 and 2008 pass; 2006 and 2009 break out and reach the final return
                     // false.
                     break;
                 // Used by the energy entries ending in "-P". Only FW 1988 passes.
                 case ProtocolId.PROFINETIO:
                     // opzione attiva solo se si "compra" la licenza per l'utilizzo
-                    if (FwCode == 1988) return true;
+                    if (FwCode == Constants.MIN_R203P_FWCODE_FLEX) return true;
                     break;
                 // Used by the energy entries ending in "-U". Only FW 2010 passes.
                 case ProtocolId.OPCUA:
                     // opzione attiva solo se si "compra" la licenza per l'utilizzo
-                    if (FwCode == 2010) return true;
+                    if (FwCode == Constants.MIN_R203U_FWCODE_FLEX) return true;
                     break;
                 // IEC61850, CLOUD, METERBUS and any other protocol are refused. The energy entries
                 // in List pair this check only with the four protocols handled above.
@@ -406,13 +406,13 @@ namespace it.dratefen.discovery.Classes {
             switch (prot) {
                 case ProtocolId.MODBUSTCP:
                     // Versioni R203 (GRD_R202-D008_1080) con codice 1987 e versione superiore alla 1073
-                    if (FwCode == 1987 && fwVer >= 1074) return true;
+                    if (FwCode == Constants.MIN_R2030_FWCODE_FLEX && fwVer >= Constants.MIN_R2030_FWVER_TOKENAUTH) return true;
                     break;
                 // For ETHERNETIP, a code of 2007 or more returns false here, and a lower code
                 // breaks to the final return false, so every code gives false.
                 case ProtocolId.ETHERNETIP:
                     // Versioni compatibilità con H/W A
-                    if (FwCode >= 2007) return false;
+                    if (FwCode >= Constants.MIN_R203E_FWCODE_FLEX_1) return false;
                     break;
                 // PROFINETIO, OPCUA and any other protocol return false at once, whatever the code
                 // and version.

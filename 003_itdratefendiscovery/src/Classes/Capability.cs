@@ -34,9 +34,9 @@ namespace it.dratefen.discovery.Classes
                 // Falls back only when the port is still 443 and device.Extra is below 4000. With
                 // Extra 3999 the result is HTTP on port 8080. With Extra 4000 it stays HTTPS on
                 // port 443. With the default port 80 it becomes HTTPS on port 80.
-                if (this.WebServerPort == 443 && device.Extra < 4000)
+                if (this.WebServerPort == Constants.DEFAULT_PASS_HTTPS_WEB_SERVER_PORT && device.Extra < Constants.MIN_PASS_FAMILY_HTTPS_FWVER)
                 {
-                    this.WebServerPort = 8080;
+                    this.WebServerPort = Constants.DEFAULT_PASS_WEB_SERVER_PORT;
                     this.WebServerProtocol = AVAILABLE_WEB_PROTOCOLS.HTTP;
                 }
             }
@@ -61,8 +61,8 @@ namespace it.dratefen.discovery.Classes
         public bool TurnWebServerOff { get; set; }
         public bool TurnWebServerOn { get; set; }
         public AVAILABLE_WEB_PROTOCOLS WebServerProtocol { get; set; } = AVAILABLE_WEB_PROTOCOLS.HTTP;
-        public int WebServerPort { get; set; } = 80;
-        public string WebServerIP { get; set; } = "192.168.90.101";
+        public int WebServerPort { get; set; } = Constants.DEFAULT_HTTP_WEB_SERVER_PORT;
+        public string WebServerIP { get; set; } = Constants.DEFAULT_IP;
         public int AssignIpTimeout { get; set; } = 30000;
 
         public string FwUpdFuncName { get; set; } = "";

@@ -29,7 +29,7 @@ namespace it.dratefen.discovery.Classes
         {
             get
             {
-                _discovery ??= new Discovery(); ;
+                _discovery ??= new Discovery();
                 return _discovery;
             }
         }
@@ -56,9 +56,7 @@ namespace it.dratefen.discovery.Classes
                 if (logFile.Length > Settings.MaxBytesLogSize)
                 {
                     var logName = logFile.Name.Replace(logFile.Extension, "");
-                    var separator = "-";
-                    var hour = DateTime.Now;
-                    var zipName = logName + separator + hour.ToString("HHmmss") + ".zip";
+                    var zipName = logName + "-" + DateTime.Now.ToString("HHmmss") + ".zip";
                     var fullZipName = Path.Combine(Documents,zipName);
                     var zip = ZipFile.Create(fullZipName);
                     try

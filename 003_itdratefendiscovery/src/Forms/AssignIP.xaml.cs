@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using it.dratefen.discovery.Classes;
 using it.dratefen.discovery.Classes.Scan;
 using it.dratefen.helpers;
 using it.dratefen.lang;
@@ -73,9 +74,9 @@ namespace it.dratefen.discovery.Forms
 
     private class ViewModel
     {
-      public string IP { get; set; } = "192.168.90.101";
-      public string NM { get; set; } = "255.255.255.0";
-      public string GW { get; set; } = "192.168.90.1";
+      public string IP { get; set; } = Constants.DEFAULT_IP;
+      public string NM { get; set; } = Constants.DEFAULT_NETMASK;
+      public string GW { get; set; } = Constants.DEFAULT_GW;
       public bool DHCP { get; set; } = true;
       public bool HasDhcp { get; set; } = true;
     }

@@ -95,7 +95,7 @@ namespace it.dratefen.discovery.Forms
             // Firmware files sit in a per-protocol folder named after the lowercased protocol
             // Name, e.g. "profinetio".
             var folderName = Protocols.GatewayProtocols.Where(p => p.Id.Equals((CbProtocol.SelectedValue as Protocol).Id)).First().Name.ToLower();
-            var allFwPath = System.IO.Path.Combine(HelperWorkspace.Folder(WorkspaceDirectory.COMMONAPPDATA), "Dratefen\\Dratefen Discovery Device", "fw\\gw");
+            var allFwPath = System.IO.Path.Combine(HelperWorkspace.Folder(WorkspaceDirectory.COMMONAPPDATA), Constants.DOCUMENTS, "fw\\gw");
             var binPath = System.IO.Path.Combine(allFwPath, folderName);
             var file = HelperDialog.OpenFile("Firmware|*.bin", binPath);
             if (File.Exists(file))
@@ -220,8 +220,7 @@ namespace it.dratefen.discovery.Forms
             // matches an instance in that list.
             vm.CurrProtocol = Protocols.GatewayProtocols.Where(p => p.Id.Equals(ugw.WorkingProtocol.Id)).First();
             vm.RaiseEvent("CurrProtocol");
-            var mostRecent = ugw.GetMostRecentFwPath();
-            vm.FwPath = mostRecent;
+            vm.FwPath = ugw.GetMostRecentFwPath();
         }
 
         /// <summary>

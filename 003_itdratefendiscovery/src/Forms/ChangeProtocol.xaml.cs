@@ -241,7 +241,7 @@ namespace it.dratefen.discovery.Forms
             string _filename = filename.Text;
             string user = string.IsNullOrEmpty(username.Text) ? "admin" : username.Text;// Takin default value
             string pswd = string.IsNullOrEmpty(password.Text) ? "admin" : password.Text; // Taking default value
-            int timeout = 40;
+            int timeout = Constants.FW_UPDATE_TIMEOUT;
 
             var argument = new Tuple<string, string, string, int>(_filename, user, pswd, timeout);
             
@@ -261,7 +261,7 @@ namespace it.dratefen.discovery.Forms
                 return;
 
             string lname = vm.ProtocolsSource.Cast<Protocol>().Where(p => p.Id.Equals((CbProtocol.SelectedValue as Protocol).Id)).First().Name.ToLower();
-            string fwNotUpdatedDevicePath = Path.Combine(HelperWorkspace.Folder(WorkspaceDirectory.Documents), "Dratefen\\Dratefen Discovery Device", "fw");
+            string fwNotUpdatedDevicePath = Path.Combine(HelperWorkspace.Folder(WorkspaceDirectory.Documents), Constants.DOCUMENTS, Constants.BASE_FW_PATH);
             string filterPath = CapabilityTypes.FolderPathList[device.type];
 
             string path = it.dratefen.helpers.HelperDialog.OpenFile("Firmware|*.bin", Path.Combine(fwNotUpdatedDevicePath, lname));
@@ -286,8 +286,7 @@ namespace it.dratefen.discovery.Forms
             vm.Enabled = true;
             vm.CurrProtocol = vm.ProtocolsSource.Cast<Protocol>().Where(p => p.Id.Equals(ugw.WorkingProtocol.Id)).First();
             vm.RaiseEvent("CurrProtocol"); // Forza l'aggiornamento del campo
-            string position = ugw.GetMostRecentFwPath();
-            vm.FwPath = position;
+            vm.FwPath = ugw.GetMostRecentFwPath();
 
 
         }
@@ -402,7 +401,7 @@ namespace it.dratefen.discovery.Forms
                     (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None
                         || (sender is HttpWebRequest request && request.RequestUri.Host == ip));
                 uri_scheme = "https";
-                port = 443;
+                port = Constants.DEFAULT_HTTPS_WEB_SERVER_PORT;
             }
 
             string token = string.Empty;
@@ -478,7 +477,7 @@ namespace it.dratefen.discovery.Forms
         }
 
         private void runCGI(object sender, DoWorkEventArgs e)
-                    {
+        {
             try
             {
                 var param = e.Argument as Tuple<string, string, string, int>;

@@ -120,7 +120,7 @@ public partial class Firmware : Window
         string username = string.IsNullOrEmpty(this.username.Text) ? "admin" : this.username.Text;
         string password = string.IsNullOrEmpty(this.password.Text) ? "admin" : this.password.Text;
 
-        int timeout = 40;
+        int timeout = Constants.FW_UPDATE_TIMEOUT;
 
         var package = new Tuple<string, string, string, int>(fname, username, password, timeout);
         
@@ -210,7 +210,7 @@ public partial class Firmware : Window
             ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
                 sslPolicyErrors == SslPolicyErrors.None || (sender as HttpWebRequest)?.RequestUri.Host == ip;
             protocol = "https";
-            port = 443;
+            port = Constants.DEFAULT_HTTPS_WEB_SERVER_PORT;
         }
 
         string token = string.Empty;
@@ -269,7 +269,7 @@ public partial class Firmware : Window
                     };
 
                     webClient.Credentials = credentialCache;
-                                                                                 //C'era un bug perché non reinterpretava il \ in /
+                    //C'era un bug perché non reinterpretava il \ in /
                     responseStream = await webClient.UploadFileTaskAsync(new Uri(fwUpdUrl), fullPath.Replace(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)).ConfigureAwait(false);
                 }
             }

@@ -51,8 +51,7 @@ public partial class Waiter : Window
     {
         if (!Dispatcher.CheckAccess())
         {
-            var retVal = (string)Dispatcher.Invoke( new DialogMessagePassword(UpdatePassword), title);
-            return retVal;
+            return (string)Dispatcher.Invoke(new DialogMessagePassword(UpdatePassword), title);
         }
 
         return HelperDialog.InputDialog(null, L.T("{0} (Massimo 15 caratteri)", title), L.T("Inserire la password"));
